@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using GoogleMobileAds.Api;
+using UnityEngine;
+
+/// <summary>
+/// Holds ad state shared across scenes. Each ad array slot matches the same index in the setup
+/// arrays.
+/// </summary>
+public class AdMobStatic : MonoBehaviour
+{
+    public static CachedInterstitial[] Interstitials;
+    public static CachedBanner[] Banners;
+    public static InterstitialAd[] InterstitialAds;
+    public static BannerView[] BannerViews;
+    public static int[] InterstitialShowFrequences;
+    public static Dictionary<int, GameObject> CurrentInterstitials = new Dictionary<int, GameObject>();
+
+    public static void RequestInterstitial(int InterstitialNuber)
+    {
+        // Only the Android unit id is read, whatever the platform.
+        string adUnitId = Interstitials[InterstitialNuber].AndroidInterstitial;
+
+        // Create an interstitial.
+        InterstitialAds[InterstitialNuber] = new InterstitialAd(adUnitId);
+
+        // Load the interstitial with the request.
+        InterstitialAds[InterstitialNuber].LoadAd(createAdRequest());
+    }
+
+    public static void RequestBanner(int BannerViewNuber)
+    {
+        string adUnitId = Banners[BannerViewNuber].AndroidBanner;
+        // Any size other than SmartBanner stays the standard banner.
+        AdSize adSize = AdSize.Banner;
+
+        if (Banners[BannerViewNuber].AdSize == BannerSizes.Banner)
+        {
+            adSize = AdSize.Banner;
+        }
+        if (Banners[BannerViewNuber].AdSize == BannerSizes.SmartBanner)
+        {
+            adSize = AdSize.SmartBanner;
+        }
+
+        // Create the banner at its configured position.
+        BannerViews[BannerViewNuber] = new BannerView(adUnitId, adSize, Banners[BannerViewNuber].BannerPosition);
+
+        // Load the banner with the request.
+        BannerViews[BannerViewNuber].LoadAd(createAdRequest());
+
+        // New banners start hidden; callers show them when needed.
+        BannerViews[BannerViewNuber].Hide();
+    }
+
+    public static AdRequest createAdRequest()
+    {
+        return new AdRequest.Builder()
+                .AddKeyword("game")
+                .TagForChildDirectedTreatment(false)
+                .Build();
+    }
+
+    public static void ShowInterstitial(int InterstitialNumber)
+    {
+        // Does nothing when no component is registered under that number.
+        if (CurrentInterstitials.ContainsKey(InterstitialNumber))
+        {
+            CurrentInterstitials[InterstitialNumber].GetComponent<AdMobShowInterstitial>().ShowInterstitial();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BulletMLLib
+{
+    /// <summary>
+    /// Delegete float
+    /// </summary>
+    public delegate float FloatDelegate();
+}

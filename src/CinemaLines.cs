@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CinemaLines : MonoBehaviour {
+
+    public UI_Intro intro;
+    public UI_Outro outro;
+}

@@ -1,0 +1,13 @@
+using BulletMLLib;
+using UnityEngine;
+
+public class Difficulty : MonoBehaviour
+{
+    public float gameDifficulty;
+
+    void Awake()
+    {
+        gameDifficulty = PrefsManager.Difficulty;
+        GameManager.GameDifficulty += () => gameDifficulty;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Engine : MonoBehaviour 
+{
+	void OnParentDestroyed()
+	{
+	}
+}

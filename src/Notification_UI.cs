@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Notification_UI : MonoBehaviour {
+
+	Text text;
+	Animator animator;
+
+	void Awake () {
+		text = GetComponent<Text>();
+		animator = GetComponent<Animator>();
+	}
+	
+	/// <summary>
+	/// Text and Animator must share this object, and each message replays the Show trigger.
+	/// </summary>
+	void OnEnable() {
+		EventManager.OnNotificationTextUpdate += Update_Text;
+	}
+	
+	void OnDisable() {
+		EventManager.OnNotificationTextUpdate -= Update_Text;
+	}
+	
+	void Update_Text(string arg) {
+		text.text = arg;
+		animator.SetTrigger("Show");
+	}
+}

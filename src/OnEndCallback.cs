@@ -1,0 +1,4 @@
+/// <summary>
+/// Takes no parameters, so handlers receive no data about what ended.
+/// </summary>
+public delegate void OnEndCallback();

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Test : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	
+	}
+}
