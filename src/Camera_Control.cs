@@ -34,7 +34,7 @@ public class Camera_Control : MonoBehaviour {
     }
 
     void Update() {
-
+        CameraTracking();
     }
 
     void CameraTracking() {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using BulletMLLib;
 
@@ -22,6 +23,7 @@ public class EnemySpawner : MonoBehaviour
     public GameObject[] cruisersPatterns;
 
     public GameObject[] bosses;
+    public GameObject bossPath;
 
     void OnEnable()
     {
@@ -50,6 +52,7 @@ public class EnemySpawner : MonoBehaviour
 
         if (state == Level.LevelStates.waves)
         {
+            StartCoroutine(SpawnWaves());
         }
         else if (state == Level.LevelStates.boss)
         {
@@ -60,8 +63,48 @@ public class EnemySpawner : MonoBehaviour
     void BossSpawn()
     {
         StopAllCoroutines();
-        Instantiate(GetLevelBoss(), Camera.main.ViewportToWorldPoint(new Vector2(1.5f, 0.5f)), transform.rotation);
+        GameObject boss = Instantiate(GetLevelBoss(), Camera.main.ViewportToWorldPoint(new Vector2(1.5f, 0.5f)), transform.rotation) as GameObject;
+        boss.GetComponent<IPathFollower>().InitializePathMovement((Instantiate(bossPath) as GameObject).GetComponent<WavePath>());
         LevelEvents.SpawnEnemy();
+    }
+
+    IEnumerator SpawnWaves()
+    {
+        while (level.wavesLeft > 0)
+        {
+            // A locked enemy is drawn again in the next frame.
+            int kind = Random.Range(0, 3);
+            GameObject[] enemies = kind == 0 ? fighters : (kind == 1 ? frigates : cruisers);
+            GameObject enemy = enemies[Random.Range(0, enemies.Length)];
+            if (enemy.GetComponent<Enemy>().unlockDifficulty > PrefsManager.Difficulty)
+            {
+                yield return null;
+                continue;
+            }
+            GameObject pattern = kind == 0 ? PickPattern(fighterPatterns, ref lastFrightersPattern) : (kind == 1 ? PickPattern(frigatePatterns, ref lastFightersPattern) : PickPattern(cruisersPatterns, ref lastCruisersPattern));
+            WavePath path = (Instantiate(pattern) as GameObject).GetComponent<WavePath>();
+            // The wave is removed in the frame its last enemy spawns, so the level cannot count it
+            // complete before then.
+            for (int i = Random.Range(3, 6); i > 0; i--)
+            {
+                yield return new WaitForSeconds(0.5f);
+                (Instantiate(enemy, path.points[0].position, transform.rotation) as GameObject).GetComponent<IPathFollower>().InitializePathMovement(path);
+                LevelEvents.SpawnEnemy();
+            }
+            level.RemoveWave();
+            yield return new WaitForSeconds(3f);
+        }
+    }
+
+    GameObject PickPattern(GameObject[] patterns, ref string lastPattern)
+    {
+        GameObject pattern = patterns[Random.Range(0, patterns.Length)];
+        while (patterns.Length > 1 && pattern.name == lastPattern)
+        {
+            pattern = patterns[Random.Range(0, patterns.Length)];
+        }
+        lastPattern = pattern.name;
+        return pattern;
     }
 
     GameObject GetLevelBoss()

@@ -151,7 +151,7 @@ public class Health : MonoBehaviour, IDamageable
 
         try
         {
-            GetComponent<Visualisation>().UpdateBar(health, maxHealth);
+            GetComponent<EnemyInfo>().UpdateBar(health, maxHealth);
         }
         catch
         {

@@ -10,6 +10,7 @@ public class Level
         waves,
         boss,
         end,
+        pause,
     }
 
     public LevelStates state;

@@ -1,0 +1,114 @@
+// The host's part of the game: registers the three scenes of k.Scenes as code, loads one and runs the
+// player loop for the given seconds of game time, with the device's input read from standard input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace Example
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            string scene = args.Length > 0 ? args[0] : k.Scenes.SCENE___SPLASH;
+            float seconds = args.Length > 1 ? float.Parse(args[1], CultureInfo.InvariantCulture) : 60f;
+            Start(scene);
+            if (Console.IsInputRedirected) Device.Read(Console.In);
+            Host.Run(seconds);
+        }
+
+        /// <summary>Applies the settings, registers the scenes and loads the first one.</summary>
+        public static void Start(string scene)
+        {
+            Host.Reset();
+            Device.Clear();
+            Settings.Apply();
+            Host.RegisterScene(k.Scenes.SCENE___SPLASH, 0, Scenes.Splash);
+            Host.RegisterScene(k.Scenes.SCENE___MENU, 1, Scenes.Menu);
+            Host.RegisterScene(k.Scenes.SCENE___SPACE, 2, SpaceScene.Build);
+            Host.LoadScene(scene);
+        }
+    }
+
+    /// <summary>What a run points at this machine, from the environment.</summary>
+    public static class Settings
+    {
+        /// <summary>GAME_PROMO_URL: when set, AdMobCacheHere uses the promo XML at that URL.</summary>
+        public static string PromoUrl;
+
+        public static void Apply()
+        {
+            Host.PrefsPath = Environment.GetEnvironmentVariable("GAME_PREFS") ?? "PlayerPrefs.txt";
+            Application.bundleIdentifier = Environment.GetEnvironmentVariable("GAME_BUNDLE_ID") ?? "com.example.shooter";
+            PromoUrl = Environment.GetEnvironmentVariable("GAME_PROMO_URL");
+            string seed = Environment.GetEnvironmentVariable("GAME_SEED");
+            if (seed != null) UnityEngine.Random.InitState(int.Parse(seed, CultureInfo.InvariantCulture));
+        }
+    }
+
+    /// <summary>
+    /// The device: lines "&lt;seconds&gt; click &lt;object name&gt;", "&lt;seconds&gt; axis Horizontal|Vertical &lt;value&gt;",
+    /// "&lt;seconds&gt; touch &lt;x&gt; &lt;y&gt;", "&lt;seconds&gt; touch off", "&lt;seconds&gt; tilt &lt;x&gt;", applied when game time reaches them.
+    /// </summary>
+    public static class Device
+    {
+        static readonly List<KeyValuePair<float, string[]>> pending = new List<KeyValuePair<float, string[]>>();
+
+        public static void Read(System.IO.TextReader input)
+        {
+            string line;
+            while ((line = input.ReadLine()) != null) Add(line);
+        }
+
+        public static void Clear()
+        {
+            pending.Clear();
+            Host.BeforeFrame += Apply;
+        }
+
+        public static void Add(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length < 2) return;
+            pending.Add(new KeyValuePair<float, string[]>(float.Parse(parts[0], CultureInfo.InvariantCulture), parts));
+        }
+
+        static void Apply(float time)
+        {
+            foreach (KeyValuePair<float, string[]> entry in pending.ToArray())
+            {
+                if (entry.Key > time + 1e-4f) continue;
+                pending.Remove(entry);
+                Do(entry.Value);
+            }
+        }
+
+        static void Do(string[] parts)
+        {
+            string rest = parts.Length > 2 ? parts[2] : string.Empty;
+            string[] values = rest.Split(' ');
+            switch (parts[1])
+            {
+                case "click":
+                    GameObject target = GameObject.Find(rest);
+                    if (target == null) Debug.LogWarning("No active object named " + rest + " to click");
+                    else ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                    break;
+                case "axis":
+                    Input.SetAxis(values[0], Number(values[1]));
+                    break;
+                case "touch":
+                    if (values[0] == "off") Input.ReleaseTouch();
+                    else Input.SetTouch(new Vector2(Number(values[0]), Number(values[1])));
+                    break;
+                case "tilt":
+                    Input.acceleration = new Vector3(Number(values[0]), 0f, 0f);
+                    break;
+            }
+        }
+
+        static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    }
+}

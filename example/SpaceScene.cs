@@ -1,0 +1,1 @@
+namespace Example { public static class SpaceScene { public static void Build() { } } }

@@ -1,0 +1,43 @@
+// Stand-in for the Standard Assets' image-effect base classes (ImageEffectBase, ImageEffects):
+// the effect's material is made from its shader and its parameters are set before the blit; no
+// pixels are drawn.
+using UnityEngine;
+
+public class ImageEffectBase : MonoBehaviour
+{
+    public Shader shader;
+    Material effectMaterial;
+
+    protected virtual void Start()
+    {
+        if (shader == null || !shader.isSupported) enabled = false;
+    }
+
+    protected Material material
+    {
+        get
+        {
+            if (effectMaterial == null)
+            {
+                effectMaterial = new Material(shader);
+                effectMaterial.hideFlags = HideFlags.HideAndDontSave;
+            }
+            return effectMaterial;
+        }
+    }
+
+    protected virtual void OnDisable()
+    {
+        if (effectMaterial) DestroyImmediate(effectMaterial);
+    }
+}
+
+public static class ImageEffects
+{
+    public static void RenderDistortion(Material material, RenderTexture source, RenderTexture destination, float angle, Vector2 center, Vector2 radius)
+    {
+        material.SetFloat("_Angle", angle * Mathf.Deg2Rad);
+        material.SetVector("_CenterRadius", new Vector4(center.x, center.y, radius.x, radius.y));
+        Graphics.Blit(source, destination, material);
+    }
+}

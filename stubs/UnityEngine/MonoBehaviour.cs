@@ -1,0 +1,155 @@
+// Plain stand-in of the Unity engine (no renderer): MonoBehaviour with coroutines and Invoke, and the
+// yield instructions a coroutine can wait on.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal readonly List<Invocation> invocations = new List<Invocation>();
+
+        public bool useGUILayout { get; set; }
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            MethodInfo m = Host.FindMethod(GetType(), methodName);
+            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            return StartCoroutine(routine, methodName);
+        }
+
+        Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + gameObject.name + "' is inactive!");
+                return null;
+            }
+            var co = new Coroutine(this, routine, methodName);
+            coroutines.Add(co);
+            Host.coroutines.Add(co);
+            co.Step();
+            return co;
+        }
+
+        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.root == routine) c.Stop(); }
+        public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
+        public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
+
+        public void Invoke(string methodName, float time) { invocations.Add(new Invocation(methodName, Time.time + time, -1f)); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { invocations.Add(new Invocation(methodName, Time.time + time, repeatRate)); }
+        public bool IsInvoking() { return invocations.Count > 0; }
+        public bool IsInvoking(string methodName) { return invocations.Exists(i => i.methodName == methodName); }
+        public void CancelInvoke() { invocations.Clear(); }
+        public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.methodName == methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+
+        internal void RunInvocations()
+        {
+            foreach (Invocation inv in invocations.ToArray())
+            {
+                if (inv.due > Time.time + 1e-5f || !invocations.Contains(inv)) continue;
+                if (inv.repeat > 0f) inv.due += inv.repeat; else invocations.Remove(inv);
+                Host.Call(this, inv.methodName, null);
+                if (destroyed || !gameObject.activeInHierarchy) return;
+            }
+        }
+    }
+
+    internal class Invocation
+    {
+        public readonly string methodName;
+        public float due;
+        public readonly float repeat;
+        public Invocation(string methodName, float due, float repeat) { this.methodName = methodName; this.due = due; this.repeat = repeat; }
+    }
+
+    public class YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : YieldInstruction, IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current { get { return null; } }
+        public bool MoveNext() { return keepWaiting; }
+        public void Reset() { }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        readonly MonoBehaviour owner;
+        internal readonly IEnumerator root;
+        internal readonly string methodName;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        object waitingOn;
+        float resumeAt;
+        internal bool done;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        {
+            this.owner = owner;
+            root = routine;
+            this.methodName = methodName;
+            stack.Push(routine);
+        }
+
+        internal void Stop()
+        {
+            done = true;
+            owner.coroutines.Remove(this);
+        }
+
+        bool Waiting()
+        {
+            switch (waitingOn)
+            {
+                case WaitForSeconds _: return Time.time < resumeAt - 1e-5f;
+                case Coroutine c: return !c.done;
+                case AsyncOperation op: return !op.isDone;
+                case CustomYieldInstruction custom: return custom.keepWaiting;
+                case WWW www: return !www.isDone;
+                default: return false;
+            }
+        }
+
+        // Resumes the routine when what it waits on is over; called once a frame after Update.
+        internal void Step()
+        {
+            if (done) return;
+            if (owner.destroyed || !owner.gameObject.activeInHierarchy) { Stop(); return; }
+            if (Waiting()) return;
+            waitingOn = null;
+            while (stack.Count > 0)
+            {
+                IEnumerator top = stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); Stop(); return; }
+                if (done) return;
+                if (!more) { stack.Pop(); continue; }
+                object current = top.Current;
+                if (current is IEnumerator nested && !(current is CustomYieldInstruction)) { stack.Push(nested); continue; }
+                waitingOn = current;
+                if (current is WaitForSeconds wait) resumeAt = Time.time + wait.seconds;
+                return;
+            }
+            Stop();
+        }
+    }
+}

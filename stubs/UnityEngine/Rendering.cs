@@ -1,0 +1,203 @@
+// Plain stand-in of the Unity engine with no renderer: Camera and Screen with their coordinate
+// conversions, renderers that only keep their state and tell when they leave the main camera's
+// view (OnBecameInvisible), materials, render textures and Graphics.Blit that record what was set,
+// ParticleSystem.Emit that counts, and the Standard Assets' image-effect base classes.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Screen
+    {
+        public static int width = 1280;
+        public static int height = 720;
+    }
+
+    public class Camera : Behaviour
+    {
+        static readonly List<Camera> cameras = new List<Camera>();
+        public bool orthographic = true;
+        public float orthographicSize = 5f;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera c in cameras)
+                    if (!c.destroyed && c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera") return c;
+                return null;
+            }
+        }
+
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        void Awake() { cameras.Add(this); }
+        void OnDestroy() { cameras.Remove(this); }
+
+        public Vector3 ViewportToWorldPoint(Vector3 v)
+        {
+            Vector3 p = transform.position;
+            return new Vector3(p.x + (v.x - 0.5f) * 2f * orthographicSize * aspect, p.y + (v.y - 0.5f) * 2f * orthographicSize, p.z + v.z);
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 w)
+        {
+            Vector3 p = transform.position;
+            return new Vector3((w.x - p.x) / (2f * orthographicSize * aspect) + 0.5f, (w.y - p.y) / (2f * orthographicSize) + 0.5f, w.z - p.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
+
+        public Vector3 WorldToScreenPoint(Vector3 w)
+        {
+            Vector3 v = WorldToViewportPoint(w);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+        }
+
+        // The image effects on the main camera get their OnRenderImage call once a frame.
+        internal static void RenderImageEffects()
+        {
+            Camera cam = main;
+            if (cam == null) return;
+            var source = new RenderTexture(Screen.width, Screen.height, 0);
+            foreach (Component c in cam.gameObject.components.ToArray())
+            {
+                if (!(c is MonoBehaviour mb) || !mb.enabled || Host.FindMethod(c.GetType(), "OnRenderImage") == null) continue;
+                var destination = new RenderTexture(Screen.width, Screen.height, 0);
+                try { Host.FindMethod(c.GetType(), "OnRenderImage").Invoke(c, new object[] { source, destination }); }
+                catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                source = destination;
+            }
+        }
+    }
+
+    public class Sprite : Object
+    {
+        public Vector2 size = Vector2.one;
+        public Bounds bounds { get { return new Bounds(Vector3.zero, size); } }
+    }
+
+    public class Shader : Object
+    {
+        public bool isSupported = true;
+        public static Shader Find(string name) { return new Shader { name = name }; }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> properties = new Dictionary<string, object>();
+        public Shader shader;
+
+        public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : string.Empty; }
+        public Material(Material source) : this(source.shader) { foreach (var p in source.properties) properties[p.Key] = p.Value; }
+
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public void SetColor(string name, Color value) { properties[name] = value; }
+        public Color GetColor(string name) { object v; return properties.TryGetValue(name, out v) ? (Color)v : Color.white; }
+        public void SetFloat(string name, float value) { properties[name] = value; }
+        public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) ? (float)v : 0f; }
+        public void SetVector(string name, Vector4 value) { properties[name] = value; }
+        public Vector4 GetVector(string name) { object v; return properties.TryGetValue(name, out v) ? (Vector4)v : new Vector4(0, 0, 0, 0); }
+    }
+
+    public class MaterialPropertyBlock
+    {
+        internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        public void SetFloat(string name, float value) { values[name] = value; }
+        public void SetColor(string name, Color value) { values[name] = value; }
+        public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) ? (float)v : 0f; }
+        public Color GetColor(string name) { object v; return values.TryGetValue(name, out v) ? (Color)v : Color.clear; }
+        public void Clear() { values.Clear(); }
+    }
+
+    public class Renderer : Behaviour
+    {
+        static readonly List<Renderer> renderers = new List<Renderer>();
+        Material instance;
+        readonly MaterialPropertyBlock block = new MaterialPropertyBlock();
+        public Material sharedMaterial;
+        public int sortingOrder;
+        public int sortingLayerID;
+        public bool isVisible { get; private set; }
+
+        public Material material
+        {
+            get { return instance ?? (instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material(Shader.Find("Sprites/Default"))); }
+            set { instance = value; }
+        }
+
+        public void GetPropertyBlock(MaterialPropertyBlock properties)
+        {
+            properties.values.Clear();
+            foreach (var v in block.values) properties.values[v.Key] = v.Value;
+        }
+
+        public void SetPropertyBlock(MaterialPropertyBlock properties)
+        {
+            block.values.Clear();
+            foreach (var v in properties.values) block.values[v.Key] = v.Value;
+        }
+
+        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(transform.lossyScale, Vector3.one)); } }
+
+        void Awake() { renderers.Add(this); }
+        void OnDisable() { isVisible = false; }
+        void OnDestroy() { renderers.Remove(this); }
+
+        // Sends OnBecameInvisible / OnBecameVisible when a renderer leaves / enters the main camera's view.
+        internal static void UpdateVisibility()
+        {
+            Camera cam = Camera.main;
+            if (cam == null) return;
+            Vector3 lo = cam.ViewportToWorldPoint(Vector3.zero), hi = cam.ViewportToWorldPoint(Vector3.one);
+            foreach (Renderer r in renderers.ToArray())
+            {
+                if (r.destroyed || !r.enabled || !r.gameObject.activeInHierarchy) continue;
+                Bounds b = r.bounds;
+                bool visible = b.max.x >= lo.x && b.min.x <= hi.x && b.max.y >= lo.y && b.min.y <= hi.y;
+                if (visible == r.isVisible) continue;
+                r.isVisible = visible;
+                r.gameObject.SendMessage(visible ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public bool flipX, flipY;
+
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                Vector2 size = sprite != null ? sprite.size : Vector2.one;
+                return new Bounds(transform.position, new Vector3(Mathf.Abs(size.x * s.x), Mathf.Abs(size.y * s.y), 0f));
+            }
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public int emitted { get; private set; }
+        public bool isPlaying { get; private set; }
+        public void Emit(int count) { emitted += count; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+    }
+
+    public class RenderTexture : Object
+    {
+        public int width, height, depth;
+        /// <summary>The material of the last Graphics.Blit into this texture.</summary>
+        public Material blitMaterial { get; internal set; }
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
+    }
+
+    public static class Graphics
+    {
+        public static void Blit(RenderTexture source, RenderTexture dest) { Blit(source, dest, null); }
+        public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { if (dest != null) dest.blitMaterial = mat; }
+    }
+}
