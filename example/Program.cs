@@ -25,10 +25,35 @@ namespace Example
             Host.Reset();
             Device.Clear();
             Settings.Apply();
-            Host.RegisterScene(k.Scenes.SCENE___SPLASH, 0, Scenes.Splash);
-            Host.RegisterScene(k.Scenes.SCENE___MENU, 1, Scenes.Menu);
-            Host.RegisterScene(k.Scenes.SCENE___SPACE, 2, SpaceScene.Build);
+            Register(k.Scenes.SCENE___SPLASH, 0, Scenes.Splash);
+            Register(k.Scenes.SCENE___MENU, 1, Scenes.Menu);
+            Register(k.Scenes.SCENE___SPACE, 2, SpaceScene.Create);
+            Trace.Follow();
             Host.LoadScene(scene);
+        }
+
+        static void Register(string name, int index, Action build)
+        {
+            Host.RegisterScene(name, index, () => { Debug.Log("Scene loaded: " + name); build(); });
+        }
+    }
+
+    /// <summary>Prints what the level does, so that a run can be followed from its output.</summary>
+    static class Trace
+    {
+        static bool following;
+
+        public static void Follow()
+        {
+            if (following) return;
+            following = true;
+            LevelEvents.OnStateUpdate += state => Debug.Log("Level state: " + state);
+            LevelEvents.OnLevelFinish += won => Debug.Log(won ? "Level won" : "Level lost");
+            LevelEvents.OnEnemySpawn += () => Debug.Log("Enemy spawned");
+            LevelEvents.OnCoinPickUp += coins => Debug.Log("Coin picked up");
+            EventManager.OnObjectDestoyedByPlayer += (obj, byPlayer) => Debug.Log(obj.name + (byPlayer ? " destroyed by the player" : " left the game"));
+            EventManager.OnScoreUpdate += score => Debug.Log("Score +" + score);
+            EventManager.OnDropPickupEvent += type => Debug.Log("Bonus picked up: " + type);
         }
     }
 

@@ -21,7 +21,7 @@ namespace Example
         public static void Pooled(List<GameObject> pooled)
         {
             GameObject hit = Prefabs.Effect("Enemy Hit Effect", 0.2f);
-            enemyShot = Prefabs.Shot("Enemy Shot", "Enemy_Ammo", 0f, 1f, false, hit);
+            enemyShot = Prefabs.Shot("Enemy Shot", "Enemy_Ammo", 0f, 0.2f, false, hit);
             explosion = Explosion("Explosion", 0.5f);
             bigExplosion = Explosion("Big Explosion", 1f);
             buildUp = Prefabs.Effect("Enemy Build Up", 0.6f);
@@ -73,17 +73,17 @@ namespace Example
             // From off-screen right into the screen, a stop there, then out to the left.
             s.fighterPatterns = new[]
             {
-                Path("Fighter Path Straight", true, P(11f, 0f, 5f), P(4f, 0f, 4f, 1.5f, true), P(-12f, 0f)),
+                Path("Fighter Path Straight", true, P(11f, 0f, 5f), P(4f, 0f, 4f, 1.5f, true), P(-12f, 6f)),
                 Path("Fighter Path High", true, P(11f, 3.5f, 5f), P(3f, 2f, 4f, 1.5f, true), P(-12f, 3f))
             };
             s.frigatePatterns = new[]
             {
-                Path("Frigate Path High", true, P(11f, 2.5f, 3f), P(5f, 2.5f, 2f, 2f, true), P(5f, 0f, 3f, 2f, true), P(-12f, 0f)),
-                Path("Frigate Path Sweep", true, P(11f, -2.5f, 2f, 0f, false, true), P(2f, 0f, 2.5f), P(-12f, 2.5f))
+                Path("Frigate Path High", true, P(11f, 2.5f, 3f), P(5f, 2.5f, 2f, 2f, true), P(5f, 0f, 3f, 2f, true), P(-12f, -6f)),
+                Path("Frigate Path Sweep", true, P(11f, -2.5f, 2f, 0f, false, true), P(2f, 0f, 2.5f), P(-12f, 5f))
             };
             s.cruisersPatterns = new[]
             {
-                Path("Cruiser Path Center", true, P(12f, 0f, 2f), P(5f, 0f, 1.5f, 5f, true), P(-13f, 0f)),
+                Path("Cruiser Path Center", true, P(12f, 0f, 2f), P(5f, 0f, 1.5f, 5f, true), P(-13f, -6f)),
                 Path("Cruiser Path Top", true, P(12f, 2f, 2f), P(4f, 2f, 1.5f, 5f, true), P(-13f, 2f))
             };
             s.bosses = new[] { Skull(), Spinner(), Shamash(), Gate() };

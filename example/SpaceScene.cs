@@ -9,14 +9,6 @@ namespace Example
 {
     public static class SpaceScene
     {
-        public static void Build()
-        {
-            SpaceObjects.Create();
-        }
-    }
-
-    static class SpaceObjects
-    {
         public static void Create()
         {
             var pooled = new List<GameObject>();

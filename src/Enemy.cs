@@ -96,12 +96,12 @@ public class Enemy : MonoBehaviour, IDestroyable, IPathFollower
     /// </summary>
     public void Destroyed()
     {
-        RemoveFromGame();
-
         if (OnDestroyed != null)
         {
             OnDestroyed();
         }
+
+        RemoveFromGame();
     }
 
     public void InitializePathMovement(WavePath pathToFollow)
