@@ -43,8 +43,11 @@ namespace Example
     {
         static bool following;
 
+        static Vector3 shipWas, shipShown;
+
         public static void Follow()
         {
+            Host.BeforeFrame += ShowShip;
             if (following) return;
             following = true;
             LevelEvents.OnStateUpdate += state => Debug.Log("Level state: " + state);
@@ -54,6 +57,16 @@ namespace Example
             EventManager.OnObjectDestoyedByPlayer += (obj, byPlayer) => Debug.Log(obj.name + (byPlayer ? " destroyed by the player" : " left the game"));
             EventManager.OnScoreUpdate += score => Debug.Log("Score +" + score);
             EventManager.OnDropPickupEvent += type => Debug.Log("Bonus picked up: " + type);
+        }
+
+        // Where the ship comes to rest after it moved.
+        static void ShowShip(float time)
+        {
+            GameObject ship = GameObject.FindGameObjectWithTag("Player");
+            if (ship == null) return;
+            Vector3 now = ship.transform.position;
+            if (now == shipWas && now != shipShown) Debug.Log("Ship at " + (shipShown = now));
+            shipWas = now;
         }
     }
 
@@ -106,6 +119,7 @@ namespace Example
             {
                 if (entry.Key > time + 1e-4f) continue;
                 pending.Remove(entry);
+                Debug.Log("Device: " + string.Join(" ", entry.Value, 1, entry.Value.Length - 1));
                 Do(entry.Value);
             }
         }

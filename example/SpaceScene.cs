@@ -110,7 +110,7 @@ namespace Example
             // The level area scrolls left at one unit a second, carrying its obstacles through the combat area.
             GameObject level = Build.Obj("Level Area");
             level.Add<LevelArea>(l => { l.levelTime = 60f; l.levelWidth = -60f; });
-            SpacePrefabs.Rock(Build.Obj("Obstacle", level.transform).At(14f, 3.5f), 0.6f, 10f).Add<Spin>();
+            SpacePrefabs.Rock(Build.Obj("Obstacle", level.transform).At(14f, 3.5f), 0.6f, 1000f).Add<Spin>();
         }
 
         static void Interface()

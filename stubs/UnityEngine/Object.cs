@@ -18,7 +18,8 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName = string.Empty;
 
-        public string name { get { return objectName; } set { objectName = value; } }
+        // A component shares its GameObject's name, as in Unity.
+        public string name { get { return this is Component c && c.gameObject != null ? c.gameObject.name : objectName; } set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else objectName = value; } }
         public HideFlags hideFlags { get; set; }
         public int GetInstanceID() { return id; }
 

@@ -61,9 +61,10 @@ namespace UnityEngine
             var source = new RenderTexture(Screen.width, Screen.height, 0);
             foreach (Component c in cam.gameObject.components.ToArray())
             {
-                if (!(c is MonoBehaviour mb) || !mb.enabled || Host.FindMethod(c.GetType(), "OnRenderImage") == null) continue;
+                System.Reflection.MethodInfo render = c.GetType().GetMethod("OnRenderImage", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                if (!(c is MonoBehaviour mb) || !mb.enabled || render == null) continue;
                 var destination = new RenderTexture(Screen.width, Screen.height, 0);
-                try { Host.FindMethod(c.GetType(), "OnRenderImage").Invoke(c, new object[] { source, destination }); }
+                try { render.Invoke(c, new object[] { source, destination }); }
                 catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
                 source = destination;
             }

@@ -21,8 +21,8 @@ public class MenuTests
     [InlineData("uk_UA.UTF-8", "Preview RU")]
     public void SplashPreviewFollowsLanguageThenMenuLoadsAt4s(string lang, string preview)
     {
-        string old = Environment.GetEnvironmentVariable("LANG");
-        Environment.SetEnvironmentVariable("LANG", lang);
+        string old = Environment.GetEnvironmentVariable("LC_ALL");
+        Environment.SetEnvironmentVariable("LC_ALL", lang);
         try
         {
             using var run = new GameRun("Scene - Splash");
@@ -33,7 +33,7 @@ public class MenuTests
             Assert.Equal(1, Application.loadedLevel);
             Assert.Equal(Menu, Application.loadedLevelName);
         }
-        finally { Environment.SetEnvironmentVariable("LANG", old); }
+        finally { Environment.SetEnvironmentVariable("LC_ALL", old); }
     }
 
     [Fact]
