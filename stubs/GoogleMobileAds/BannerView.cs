@@ -36,10 +36,5 @@ namespace GoogleMobileAds.Api
                 Debug.Log("Banner " + adUnitId + " hidden");
             }
         }
-
-        public void Destroy()
-        {
-            loaded = false;
-        }
     }
 }

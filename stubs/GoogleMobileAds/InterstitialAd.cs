@@ -32,10 +32,5 @@ namespace GoogleMobileAds.Api
                 Debug.Log("Interstitial " + adUnitId + " shown");
             }
         }
-
-        public void Destroy()
-        {
-            loaded = false;
-        }
     }
 }

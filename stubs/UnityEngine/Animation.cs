@@ -23,7 +23,6 @@ namespace UnityEngine
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
@@ -37,19 +36,15 @@ namespace UnityEngine
         bool playing;
 
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        /// <summary>Whether the trigger was set and not yet reset (no state machine consumes it here).</summary>
+        /// <summary>Whether the trigger was set (no state machine consumes it here).</summary>
         public bool IsTriggerSet(string name) { return triggers.Contains(name); }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetBool(string name, bool value) { floats[name] = value ? 1f : 0f; }
-        public bool GetBool(string name) { return GetFloat(name) != 0f; }
 
         void OnEnable()
         {
             clipTime = 0f;
             playing = clip != null;
-            if (playing) foreach (StateMachineBehaviour b in behaviours) b.OnStateEnter(this, new AnimatorStateInfo(), 0);
         }
 
         void Update()

@@ -41,7 +41,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.frameCount++;
             Time.time += Time.deltaTime;
             BeforeFrame?.Invoke(Time.time);
             Phase("FixedUpdate");
@@ -122,7 +121,6 @@ namespace UnityEngine
             pendingScene = null;
             QuitRequested = false;
             Time.time = 0f;
-            Time.frameCount = 0;
             BeforeFrame = null;
             Input.Clear();
             PlayerPrefs.Reload();

@@ -10,25 +10,15 @@ public class ImageEffectBase : MonoBehaviour
 
     protected virtual void Start()
     {
-        if (shader == null || !shader.isSupported) enabled = false;
+        if (shader == null) enabled = false;
     }
 
     protected Material material
     {
         get
         {
-            if (effectMaterial == null)
-            {
-                effectMaterial = new Material(shader);
-                effectMaterial.hideFlags = HideFlags.HideAndDontSave;
-            }
-            return effectMaterial;
+            return effectMaterial ?? (effectMaterial = new Material(shader));
         }
-    }
-
-    protected virtual void OnDisable()
-    {
-        if (effectMaterial) DestroyImmediate(effectMaterial);
     }
 }
 

@@ -12,10 +12,7 @@ namespace UnityEngine
     {
         public static float deltaTime = 0.02f;
         public static float fixedDeltaTime = 0.02f;
-        public static float timeScale = 1f;
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
     }
 
     public static class Debug
@@ -26,7 +23,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Log("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogException(Exception exception) { LogError(exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
     }
 
@@ -46,12 +42,9 @@ namespace UnityEngine
         static bool down, up, held;
 
         public static Vector3 acceleration;
-        public static Vector3 mousePosition { get { return touch.HasValue ? (Vector3)touch.Value.position : Vector3.zero; } }
         public static int touchCount { get { return touch.HasValue ? 1 : 0; } }
         public static Touch GetTouch(int index) { return touch.Value; }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 
@@ -126,9 +119,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
         public static string GetString(string key, string defaultValue = "") { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public class TextAsset : Object
@@ -136,7 +126,6 @@ namespace UnityEngine
         readonly string content;
         public TextAsset(string text) { content = text; }
         public string text { get { return content; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
         public override string ToString() { return content; }
     }
 
@@ -151,8 +140,6 @@ namespace UnityEngine
                     return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
             return null;
         }
-
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
     public enum SystemLanguage
@@ -166,7 +153,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 
     public static class Application
@@ -183,7 +169,6 @@ namespace UnityEngine
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; }
         public static string bundleIdentifier = "com.example.game";
-        public static bool isMobilePlatform { get { return true; } }
 
         /// <summary>From the environment's locale (LC_ALL, LC_MESSAGES, LANG), else the culture; English when unset.</summary>
         public static SystemLanguage systemLanguage
@@ -220,20 +205,19 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Fetches the URL when made (over HTTP, as the device would); text is empty and error set when it fails.</summary>
+    /// <summary>Fetches the URL when made (over HTTP, as the device would); text is empty when it fails.</summary>
     public class WWW
     {
         static readonly System.Net.Http.HttpClient client = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public readonly string url;
         public string text { get; private set; }
-        public string error { get; private set; }
         public bool isDone { get { return true; } }
 
         public WWW(string url)
         {
             this.url = url;
             try { text = client.GetStringAsync(url).GetAwaiter().GetResult(); }
-            catch (Exception e) { text = string.Empty; error = e.Message; }
+            catch (Exception) { text = string.Empty; }
         }
     }
 
@@ -246,7 +230,6 @@ namespace UnityEngine
     {
         bool muted;
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
         public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
@@ -264,7 +247,6 @@ namespace UnityEngine
         void OnEnable() { if (playOnAwake && clip != null) Play(); }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { isPlaying = true; }
     }
 
     public class Font : Object { }
@@ -272,7 +254,5 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }

@@ -12,8 +12,6 @@ namespace UnityEngine
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal readonly List<Invocation> invocations = new List<Invocation>();
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
 
         public Coroutine StartCoroutine(string methodName, object value = null)
@@ -50,8 +48,6 @@ namespace UnityEngine
         public void CancelInvoke() { invocations.Clear(); }
         public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.methodName == methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
-
         internal void RunInvocations()
         {
             foreach (Invocation inv in invocations.ToArray())
@@ -87,9 +83,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {

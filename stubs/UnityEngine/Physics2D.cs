@@ -11,9 +11,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity;
         public float mass = 1f;
-        public float drag;
         public float gravityScale = 1f;
         public bool isKinematic;
 
@@ -22,19 +20,11 @@ namespace UnityEngine
             velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
         }
 
-        public void MovePosition(Vector2 position) { transform.position = new Vector3(position.x, position.y, transform.position.z); }
-
-        void OnDisable()
-        {
-            velocity = Vector2.zero;
-            angularVelocity = 0f;
-        }
+        void OnDisable() { velocity = Vector2.zero; }
 
         internal void Move(float dt)
         {
-            if (drag > 0f) velocity *= 1f / (1f + dt * drag);
             if (velocity != Vector2.zero) transform.position += (Vector3)(velocity * dt);
-            if (angularVelocity != 0f) transform.Rotate(new Vector3(0f, 0f, angularVelocity * dt), Space.World);
         }
     }
 

@@ -47,12 +47,6 @@ namespace UnityEngine
 
         public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
 
-        public Vector3 WorldToScreenPoint(Vector3 w)
-        {
-            Vector3 v = WorldToViewportPoint(w);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-        }
-
         // The image effects on the main camera get their OnRenderImage call once a frame.
         internal static void RenderImageEffects()
         {
@@ -79,7 +73,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public bool isSupported = true;
         public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
@@ -89,7 +82,6 @@ namespace UnityEngine
         public Shader shader;
 
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : string.Empty; }
-        public Material(Material source) : this(source.shader) { foreach (var p in source.properties) properties[p.Key] = p.Value; }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { properties[name] = value; }
@@ -107,7 +99,6 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { values[name] = value; }
         public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) ? (float)v : 0f; }
         public Color GetColor(string name) { object v; return values.TryGetValue(name, out v) ? (Color)v : Color.clear; }
-        public void Clear() { values.Clear(); }
     }
 
     public class Renderer : Behaviour
@@ -115,14 +106,11 @@ namespace UnityEngine
         static readonly List<Renderer> renderers = new List<Renderer>();
         Material instance;
         readonly MaterialPropertyBlock block = new MaterialPropertyBlock();
-        public Material sharedMaterial;
-        public int sortingOrder;
-        public int sortingLayerID;
         public bool isVisible { get; private set; }
 
         public Material material
         {
-            get { return instance ?? (instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material(Shader.Find("Sprites/Default"))); }
+            get { return instance ?? (instance = new Material(Shader.Find("Sprites/Default"))); }
             set { instance = value; }
         }
 
@@ -166,7 +154,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
 
         public override Bounds bounds
         {

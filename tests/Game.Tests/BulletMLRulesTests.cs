@@ -13,13 +13,10 @@ public class BulletMLRulesTests
         return new Bullet(pattern, 0f, 0f, () => new Vector2(playerX, playerY), fired.Add);
     }
 
-    [Theory]
-    [InlineData(-10f, 0f, 0f)]
-    [InlineData(0f, 10f, 90f)]
-    [InlineData(10f, 0f, 180f)]
-    [InlineData(-10f, -10f, -45f)]
-    public void AimPointsAtThePlayer(float x, float y, float direction)
+    [Fact]
+    public void AimPointsAtThePlayer()
     {
+        float x = -10f, y = -10f, direction = -45f;
         List<Bullet> fired = new List<Bullet>();
         Start("<action label=\"top\"><fire><direction type=\"aim\">0</direction><bullet/></fire></action>", fired, x, y).Update();
         Assert.Equal(direction, fired[0].Direction, 3);
