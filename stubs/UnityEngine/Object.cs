@@ -91,6 +91,7 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 var clone = (Component)Activator.CreateInstance(c.GetType(), true);
                 clone.Attach(copy);
+                if (c is Behaviour b && !b.enabled) ((Behaviour)clone).enabled = false;
                 map[c] = clone;
             }
             foreach (Transform child in source.transform.children)
