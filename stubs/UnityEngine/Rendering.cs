@@ -68,7 +68,6 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Vector2 size = Vector2.one;
-        public Bounds bounds { get { return new Bounds(Vector3.zero, size); } }
     }
 
     public class Shader : Object
