@@ -161,7 +161,7 @@ public class GetPromoXML
                 Debug.Log("Found app bundle in promo file!");
 
                 System.DateTime AdMobDate = System.Convert.ToDateTime(node.Attributes["showafterdate"].Value);
-                AdMobDate = System.Convert.ToDateTime(string.Format("{0:dd/MM/yyyy}", AdMobDate));
+                AdMobDate = AdMobDate.Date;
                 // Compare is negative while the current time is earlier than the entry's date.
                 int AdMobTime = System.DateTime.Compare(System.DateTime.Now, AdMobDate);
                 if (AdMobTime < 0)

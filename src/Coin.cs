@@ -65,13 +65,15 @@ public class Coin : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Skips the spawn glide. Because player is already set, OnTriggerEnter2D will not count this
-	/// coin.
+	/// Skips the spawn glide and flies into the player. Player is already set, so OnTriggerEnter2D
+	/// will not count this coin: it is counted here, once.
 	/// </summary>
 	public void DroppedFromBoss(GameObject player)
 	{
 		this.spawned = true;
 		this.player = player;
+		LevelEvents.PickUpCoin(1);
+		PrefsManager.Coins++;
 	}
 
 	private void OnTriggerEnter2D(Collider2D colliderr)

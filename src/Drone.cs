@@ -26,8 +26,7 @@ public class Drone : MonoBehaviour
 
 	private void Update()
 	{
-		// Unlike Defender, there is no RotateAround, so the drone only holds the radius and never
-		// circles.
+		this.thisTransform.RotateAround(this.objectToOrbit.position, this.orbitAxis, this.orbitRoationSpeed * Time.deltaTime);
 		this.orbitDesiredPosition = (this.thisTransform.position - this.objectToOrbit.position).normalized * this.orbitRadius + this.objectToOrbit.position;
 		this.thisTransform.position = Vector3.Slerp(this.thisTransform.position, this.orbitDesiredPosition, Time.deltaTime * this.orbitRadiusCorrectionSpeed);
 	}

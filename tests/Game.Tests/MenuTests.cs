@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -201,11 +202,13 @@ public class MenuTests
             catch (Exception) { }
         }) { IsBackground = true }.Start();
         Environment.SetEnvironmentVariable("GAME_BUNDLE_ID", "com.test.shooter");
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; // month-first, as under LANG=C or en_US
         try
         {
             foreach (var (xml, on) in new[] {
-                (app("com.test.shooter", "2999-01-01", "1"), false), (app("com.test.shooter", "2000-01-01", "0"), false),
-                (app("com.test.shooter", "2000-01-01", "1"), true), (app("com.other.app", "2999-01-01", "0"), true), ("<promo><app", true) })
+                (app("com.test.shooter", "2999-01-18", "1"), false), (app("com.test.shooter", "2000-01-01", "0"), false),
+                (app("com.test.shooter", "2000-05-18", "1"), true), (app("com.other.app", "2999-01-01", "0"), true), ("<promo><app", true) })
             {
                 body = xml;
                 Environment.SetEnvironmentVariable("GAME_PROMO_URL", url);
@@ -215,6 +218,6 @@ public class MenuTests
                 Assert.Equal(on, run.Log.Contains("Initializing AdMob!"));
             }
         }
-        finally { Environment.SetEnvironmentVariable("GAME_BUNDLE_ID", null); }
+        finally { Environment.SetEnvironmentVariable("GAME_BUNDLE_ID", null); CultureInfo.CurrentCulture = culture; }
     }
 }

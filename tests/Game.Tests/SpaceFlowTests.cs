@@ -142,8 +142,9 @@ public class SpaceFlowTests : IDisposable
             Assert.Equal(total, coins());
         }
         Assert.Equal(0, PrefsManager.Coins);
-        run.Run(2f);
-        Assert.Equal(14, PrefsManager.Coins);
+        EventManager.ObjectDestroyed(Object.Instantiate(s.bosses[0], new Vector3(4f, 0f, 0f), Quaternion.identity), true);
+        run.Run(2f); // the boss's 40 fly into the ship
+        Assert.Equal(54, PrefsManager.Coins);
         Assert.Equal(0, coins());
     }
 

@@ -130,9 +130,11 @@ public class SpacePlayerTests
         Transform ship = T("Player");
         GameObject[] defenders = GameRun.Get<DefendersController>().defenders, drones = GameRun.Get<DronesController>().drones;
         Assert.Equal(new[] { true, true, false }, defenders.Select(d => d.activeSelf));
-        float before = Angle(defenders[0].transform.position - ship.position);
+        Func<GameObject, float> angle = c => Angle(c.transform.position - ship.position);
+        float before = angle(defenders[0]), droneBefore = angle(drones[0]);
         run.Run(0.1f);
-        Assert.Equal(30f, Turn(Angle(defenders[0].transform.position - ship.position) - before), 0);
+        Assert.Equal(30f, Turn(angle(defenders[0]) - before), 0);
+        Assert.Equal(10f, Turn(angle(drones[0]) - droneBefore), 0);
         Assert.All(defenders.Take(2), d => Assert.Equal(0.8f, Vector3.Distance(d.transform.position, ship.position), 2));
         Assert.All(drones, d => Assert.Equal(0.3f, Vector3.Distance(d.transform.position, ship.position), 2));
         LevelEvents.FinishLevel(true);
