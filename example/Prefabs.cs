@@ -13,6 +13,7 @@ namespace Example
             GameObject fx = Build.Prefab(name);
             fx.Add<SpriteRenderer>();
             fx.Add<AudioSource>(a => a.playOnAwake = false);
+            fx.Add<SFX>();
             fx.Add<Animator>(a => a.clip = Build.Clip(length, length, "SetInactive"));
             fx.Add<Effect>(e => e.sfxToUse = new List<AudioClip> { Build.Sound(name + " 1"), Build.Sound(name + " 2") });
             return fx;
@@ -24,6 +25,7 @@ namespace Example
             shot.layer = k.Layers.AMMO;
             shot.Add<SpriteRenderer>();
             shot.Add<AudioSource>(a => a.playOnAwake = false);
+            shot.Add<SFX>();
             shot.Add<Rigidbody2D>(r => r.gravityScale = 0f);
             shot.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.1f; });
             shot.Add<Ammo>(a => { a.ammo_Speed = speed; a.ammo_Damage = damage; a.pierce = pierce; a.hitEffect = hitEffect; a.hitSfxs = new[] { Build.Sound("Hit") }; });
@@ -54,6 +56,7 @@ namespace Example
             GameObject point = Build.Obj("Shooting Point", weapon.transform).At(0.5f, 0f);
             point.Add<ParticleSystem>();
             point.Add<AudioSource>(a => a.playOnAwake = false);
+            point.Add<SFX>();
             point.Add<WeaponShootingPoint>(p =>
             {
                 p.defaultBulletPrefab = shot;

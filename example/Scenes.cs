@@ -25,7 +25,6 @@ namespace Example
             camera.Add<HangarCamera>();
             Build.Obj("EventSystem").Add<EventSystem>();
             Build.Obj("OST").Add<AudioSource>(a => { a.clip = Build.Sound("Menu Theme"); a.loop = true; }).gameObject.Add<OST>();
-            Build.Obj("SFX").Add<AudioSource>(a => a.playOnAwake = false).gameObject.Add<SFX>();
 
             // The hangar: the ship, its background traffic and the tilt parallax.
             GameObject ship = Build.Obj("Player Ship").At(0f, -0.5f);

@@ -31,6 +31,7 @@ namespace Example
             CoinPrefab = Build.Prefab("Coin");
             CoinPrefab.Add<SpriteRenderer>();
             CoinPrefab.Add<AudioSource>(a => { a.clip = Build.Sound("Coin"); a.playOnAwake = false; });
+            CoinPrefab.Add<SFX>();
             CoinPrefab.Add<Rigidbody2D>(r => r.gravityScale = 0f);
             CoinPrefab.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.3f; });
             CoinPrefab.Add<Coin>();

@@ -19,7 +19,6 @@ namespace Example
             Build.Obj("Difficulty").Add<Difficulty>();
             Build.Obj("EventSystem").Add<EventSystem>();
             Build.Obj("OST").Add<AudioSource>(a => { a.clip = Build.Sound("Space Theme"); a.loop = true; }).gameObject.Add<OST>();
-            Build.Obj("SFX").Add<AudioSource>(a => a.playOnAwake = false).gameObject.Add<SFX>();
             WeaponsBank bank = Build.Obj("Weapons Bank").Add<WeaponsBank>(b => b.weapons = weapons);
 
             GameObject player = Player(bank, pools);

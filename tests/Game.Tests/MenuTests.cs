@@ -90,7 +90,6 @@ public class MenuTests
     {
         using var run = new GameRun(Menu, "SFX\t0");
         GameObject exit = GameRun.Find("Exit Window");
-        AudioSource sfx = GameRun.Find("SFX").GetComponent<AudioSource>();
         foreach (string b in new[] { "Music Off", "Coins +1000", "Coins +1000", "Coins -1000", "Difficulty +", "Difficulty +", "Difficulty -", "Exit No" })
             run.Device("0.1 click " + b);
         run.Run(0.2f);
@@ -98,9 +97,15 @@ public class MenuTests
         Assert.Equal(1000, PrefsManager.Coins);
         Assert.Equal(0.01f, PrefsManager.Difficulty, 4);
         Assert.False(exit.activeSelf);
-        Assert.True(sfx.mute);
+
+        run.Start("Scene - Space");
+        run.Run(4f); // the ship fires in the waves: shots, muzzle flashes, hit effects
+        AudioSource[] sfx = GameRun.Find("Pools").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf)
+            .Append(GameRun.Get<WeaponShootingPoint>().transform).Select(t => t.GetComponent<AudioSource>()).ToArray();
+        Assert.True(sfx.Length > 2);
+        Assert.All(sfx, s => Assert.True(s.mute));
         PrefsManager.SFX = true;
-        Assert.False(sfx.mute);
+        Assert.All(sfx, s => Assert.False(s.mute));
 
         run.Start(Menu);
         run.Run(0.1f);
