@@ -24,7 +24,7 @@ namespace Example
             shot.layer = k.Layers.AMMO;
             shot.Add<SpriteRenderer>();
             shot.Add<AudioSource>(a => a.playOnAwake = false);
-            shot.Add<Rigidbody2D>(r => r.gravityScale = 0f);
+            shot.Add<Rigidbody2D>();
             shot.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.1f; });
             shot.Add<Ammo>(a => { a.ammo_Speed = speed; a.ammo_Damage = damage; a.pierce = pierce; a.hitEffect = hitEffect; a.hitSfxs = new[] { Build.Sound("Hit") }; });
             return shot;

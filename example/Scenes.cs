@@ -24,7 +24,7 @@ namespace Example
             GameObject camera = Build.Camera();
             camera.Add<HangarCamera>();
             Build.Obj("EventSystem").Add<EventSystem>();
-            Build.Obj("OST").Add<AudioSource>(a => { a.clip = Build.Sound("Menu Theme"); a.loop = true; }).gameObject.Add<OST>();
+            Build.Obj("OST").Add<AudioSource>(a => a.clip = Build.Sound("Menu Theme")).gameObject.Add<OST>();
             Build.Obj("SFX").Add<AudioSource>(a => a.playOnAwake = false).gameObject.Add<SFX>();
 
             // The hangar: the ship, its background traffic and the tilt parallax.

@@ -31,7 +31,7 @@ namespace Example
             CoinPrefab = Build.Prefab("Coin");
             CoinPrefab.Add<SpriteRenderer>();
             CoinPrefab.Add<AudioSource>(a => { a.clip = Build.Sound("Coin"); a.playOnAwake = false; });
-            CoinPrefab.Add<Rigidbody2D>(r => r.gravityScale = 0f);
+            CoinPrefab.Add<Rigidbody2D>();
             CoinPrefab.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.3f; });
             CoinPrefab.Add<Coin>();
 
@@ -136,7 +136,7 @@ namespace Example
         static GameObject BossBody(string name, float unlock, float health, string pattern)
         {
             GameObject boss = Hull(Build.Prefab(name), 1.2f, health, bigExplosion);
-            boss.Add<Rigidbody2D>(r => { r.gravityScale = 0f; r.isKinematic = true; });
+            boss.Add<Rigidbody2D>();
             boss.Add<Animator>();
             boss.Add<Enemy>(e => e.shootingPattern = Build.Pattern(pattern));
             boss.Add<Score>(c => c.score = 5000);
@@ -261,7 +261,7 @@ namespace Example
             go.tag = "Obstacle";
             go.layer = k.Layers.OBSTACLES;
             go.Add<SpriteRenderer>();
-            go.Add<Rigidbody2D>(r => r.gravityScale = 0f);
+            go.Add<Rigidbody2D>();
             go.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = radius; });
             go.Add<Health>(h => { h.health = health; h.effectsOnDeath = new List<GameObject> { explosion }; });
             go.Add<Obstacle>(o => { o.rotation = true; o.rotationSpeed = 40f; });
@@ -279,7 +279,7 @@ namespace Example
             GameObject drop = Build.Prefab("Weapon Drop");
             drop.Add<SpriteRenderer>();
             drop.Add<Animator>();
-            drop.Add<Rigidbody2D>(r => r.gravityScale = 0f);
+            drop.Add<Rigidbody2D>();
             drop.Add<BoxCollider2D>(c => c.isTrigger = true);
             CanvasGroup border = Build.UI("Border", drop.transform).Add<CanvasGroup>();
             GameObject bar = Build.UI("Bar", drop.transform);

@@ -18,7 +18,7 @@ namespace Example
             Build.Obj("Level Manager").Add<LevelManager>();
             Build.Obj("Difficulty").Add<Difficulty>();
             Build.Obj("EventSystem").Add<EventSystem>();
-            Build.Obj("OST").Add<AudioSource>(a => { a.clip = Build.Sound("Space Theme"); a.loop = true; }).gameObject.Add<OST>();
+            Build.Obj("OST").Add<AudioSource>(a => a.clip = Build.Sound("Space Theme")).gameObject.Add<OST>();
             Build.Obj("SFX").Add<AudioSource>(a => a.playOnAwake = false).gameObject.Add<SFX>();
             WeaponsBank bank = Build.Obj("Weapons Bank").Add<WeaponsBank>(b => b.weapons = weapons);
 
@@ -49,7 +49,7 @@ namespace Example
             GameObject player = Build.Obj("Player", null, "Player").At(-5f, 0f);
             player.layer = k.Layers.PLAYER;
             player.Add<SpriteRenderer>();
-            player.Add<Rigidbody2D>(r => { r.isKinematic = true; r.gravityScale = 0f; });
+            player.Add<Rigidbody2D>();
             player.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.4f; });
             player.Add<Animator>();
             player.Add<SpriteOutline>();
@@ -89,7 +89,7 @@ namespace Example
         {
             GameObject bonus = Build.Obj(name).At(-5f, y);
             bonus.Add<SpriteRenderer>();
-            bonus.Add<Rigidbody2D>(r => { r.isKinematic = true; r.gravityScale = 0f; });
+            bonus.Add<Rigidbody2D>();
             bonus.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.3f; });
             bonus.Add<Drop_Control>(d => d.type = type);
         }

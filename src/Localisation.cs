@@ -32,7 +32,6 @@ public static class Localisation
         }
 
         XmlDocument xml = new XmlDocument();
-        xml.XmlResolver = null;
         xml.LoadXml(file.text);
 
         Dictionary<string, string> strings = new Dictionary<string, string>();

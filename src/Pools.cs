@@ -35,7 +35,6 @@ public class Pools : MonoBehaviour {
 			}
 		}
 
-		Debug.LogError("No pooled prefab named " + prefabName);
 		return null;
 	}
 }

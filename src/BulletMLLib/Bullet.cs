@@ -22,12 +22,12 @@ namespace BulletMLLib
         public float HorizontalSpeed;
         public float VerticalSpeed;
 
-        public EPatternType PatternType { get; private set; }
+        private EPatternType PatternType { get; set; }
 
         /// <summary>
         /// Where aim points; a fired bullet shares its source's target and Fired.
         /// </summary>
-        public PositionDelegate Target { get; private set; }
+        private PositionDelegate Target { get; set; }
 
         /// <summary>
         /// Called with every new bullet, so that the game can give it a body.
@@ -112,7 +112,7 @@ namespace BulletMLLib
             return PatternType == EPatternType.horizontal ? new Vector2(-cos, sin) : new Vector2(sin, cos);
         }
 
-        public float VectorToDirection(float x, float y)
+        private float VectorToDirection(float x, float y)
         {
             double radians = PatternType == EPatternType.horizontal ? Math.Atan2(y, -x) : Math.Atan2(x, y);
             return (float)(radians * 180.0 / Math.PI);

@@ -8,7 +8,7 @@ namespace DG.Tweening
     {
         // Moves along straight segments from the current position through the waypoints; pathType,
         // pathMode, resolution and gizmoColor only shape curves and gizmos, which are not drawn here.
-        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
+        public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode, int resolution, Color? gizmoColor)
         {
             Vector3[] points = new Vector3[path.Length + 1];
             points[0] = target.position;

@@ -6,15 +6,11 @@ namespace DG.Tweening
 {
     public enum PathType
     {
-        Linear,
         CatmullRom
     }
 
     public enum PathMode
     {
-        Ignore,
-        Full3D,
-        TopDown2D,
         Sidescroller2D
     }
 

@@ -44,15 +44,11 @@ namespace Pixelnest.BulletML
         }
 
         /// <summary>
-        /// The player, or without one a point far to the left, so that aim fires straight left.
+        /// The player.
         /// </summary>
         private Vector2 AimTarget()
         {
             GameObject player = GameObject.FindGameObjectWithTag("Player");
-            if (player == null)
-            {
-                return new Vector2((transform.position.x - 1000f) * Scale, transform.position.y * Scale);
-            }
             return new Vector2(player.transform.position.x * Scale, player.transform.position.y * Scale);
         }
 

@@ -1,6 +1,6 @@
 // Plain stand-in of the Unity engine (no renderer): the player loop that a host program runs. It
 // keeps the scene's objects, calls the scripts' messages by name (Awake, OnEnable, Start,
-// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), steps coroutines, Invoke, physics and
+// FixedUpdate, Update, LateUpdate, OnDisable, OnDestroy), steps coroutines, InvokeRepeating, physics and
 // visibility with a fixed time step, destroys at the end of the frame and loads the scenes that the
 // host registers as code.
 using System;

@@ -18,19 +18,15 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(Time.time.ToString("F2", CultureInfo.InvariantCulture).PadLeft(7) + "  " + message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Log("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Log("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { LogError(exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Moved }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
@@ -144,10 +140,7 @@ namespace UnityEngine
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English,
-        Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian,
-        Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian,
-        Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown = 42
+        English, Russian, Ukrainian, Unknown = 42
     }
 
     public class AsyncOperation : YieldInstruction
@@ -159,16 +152,12 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, SystemLanguage> languages = new Dictionary<string, SystemLanguage>
         {
-            { "en", SystemLanguage.English }, { "ru", SystemLanguage.Russian }, { "uk", SystemLanguage.Ukrainian },
-            { "de", SystemLanguage.German }, { "fr", SystemLanguage.French }, { "es", SystemLanguage.Spanish },
-            { "it", SystemLanguage.Italian }, { "pt", SystemLanguage.Portuguese }, { "pl", SystemLanguage.Polish },
-            { "be", SystemLanguage.Belarusian }, { "ja", SystemLanguage.Japanese }, { "zh", SystemLanguage.Chinese },
-            { "ko", SystemLanguage.Korean }, { "tr", SystemLanguage.Turkish }, { "nl", SystemLanguage.Dutch }
+            { "en", SystemLanguage.English }, { "ru", SystemLanguage.Russian }, { "uk", SystemLanguage.Ukrainian }
         };
 
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; }
-        public static string bundleIdentifier = "com.example.game";
+        public static string bundleIdentifier;
 
         /// <summary>From the environment's locale (LC_ALL, LC_MESSAGES, LANG), else the culture; English when unset.</summary>
         public static SystemLanguage systemLanguage
@@ -196,8 +185,6 @@ namespace UnityEngine
             return op;
         }
 
-        public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(Host.SceneName(index)); }
-
         public static void Quit()
         {
             Debug.Log("Application.Quit");
@@ -221,16 +208,12 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         bool muted;
         public AudioClip clip;
-        public bool loop;
         public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
 
@@ -246,7 +229,6 @@ namespace UnityEngine
 
         void OnEnable() { if (playOnAwake && clip != null) Play(); }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Font : Object { }

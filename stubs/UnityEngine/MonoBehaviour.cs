@@ -1,5 +1,5 @@
-// Plain stand-in of the Unity engine (no renderer): MonoBehaviour with coroutines and Invoke, and the
-// yield instructions a coroutine can wait on.
+// Plain stand-in of the Unity engine (no renderer): MonoBehaviour with coroutines and InvokeRepeating,
+// and the yield instructions a coroutine can wait on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,22 +38,18 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.ToArray()) if (c.root == routine) c.Stop(); }
         public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop(); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
         public void StopAllCoroutines() { foreach (Coroutine c in coroutines.ToArray()) c.Stop(); }
 
-        public void Invoke(string methodName, float time) { invocations.Add(new Invocation(methodName, Time.time + time, -1f)); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { invocations.Add(new Invocation(methodName, Time.time + time, repeatRate)); }
-        public bool IsInvoking() { return invocations.Count > 0; }
         public bool IsInvoking(string methodName) { return invocations.Exists(i => i.methodName == methodName); }
         public void CancelInvoke() { invocations.Clear(); }
-        public void CancelInvoke(string methodName) { invocations.RemoveAll(i => i.methodName == methodName); }
 
         internal void RunInvocations()
         {
             foreach (Invocation inv in invocations.ToArray())
             {
                 if (inv.due > Time.time + 1e-5f || !invocations.Contains(inv)) continue;
-                if (inv.repeat > 0f) inv.due += inv.repeat; else invocations.Remove(inv);
+                inv.due += inv.repeat;
                 Host.Call(this, inv.methodName, null);
                 if (destroyed || !gameObject.activeInHierarchy) return;
             }
@@ -70,12 +66,9 @@ namespace UnityEngine
 
     public class YieldInstruction { }
 
-    public abstract class CustomYieldInstruction : YieldInstruction, IEnumerator
+    public abstract class CustomYieldInstruction : YieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -137,7 +130,7 @@ namespace UnityEngine
                 if (done) return;
                 if (!more) { stack.Pop(); continue; }
                 object current = top.Current;
-                if (current is IEnumerator nested && !(current is CustomYieldInstruction)) { stack.Push(nested); continue; }
+                if (current is IEnumerator nested) { stack.Push(nested); continue; }
                 waitingOn = current;
                 if (current is WaitForSeconds wait) resumeAt = Time.time + wait.seconds;
                 return;

@@ -6,18 +6,14 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
         public float mass = 1f;
-        public float gravityScale = 1f;
-        public bool isKinematic;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        public void AddForce(Vector2 force)
         {
-            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
+            velocity += force / mass * Time.fixedDeltaTime;
         }
 
         void OnDisable() { velocity = Vector2.zero; }
@@ -31,10 +27,9 @@ namespace UnityEngine
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
 
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
-        public Vector2 center { get { return transform.TransformPoint(offset); } }
+        public Vector2 center { get { return transform.position; } }
         public abstract Bounds bounds { get; }
         internal virtual float radius2D { get { return -1f; } }
 

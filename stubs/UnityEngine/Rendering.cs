@@ -1,7 +1,8 @@
 // Plain stand-in of the Unity engine with no renderer: Camera and Screen with their coordinate
 // conversions, renderers that only keep their state and tell when they leave the main camera's
-// view (OnBecameInvisible), materials, render textures and Graphics.Blit that record what was set,
-// ParticleSystem.Emit that counts, and the Standard Assets' image-effect base classes.
+// view (OnBecameInvisible), materials that record what was set, render textures and a
+// Graphics.Blit that draws nothing, ParticleSystem.Emit that counts, and the camera's calls of its
+// image effects' OnRenderImage (their base classes are in ImageEffects.cs).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,7 +16,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         static readonly List<Camera> cameras = new List<Camera>();
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main
@@ -82,11 +82,9 @@ namespace UnityEngine
 
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : string.Empty; }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string name, Color value) { properties[name] = value; }
         public Color GetColor(string name) { object v; return properties.TryGetValue(name, out v) ? (Color)v : Color.white; }
         public void SetFloat(string name, float value) { properties[name] = value; }
-        public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) ? (float)v : 0f; }
         public void SetVector(string name, Vector4 value) { properties[name] = value; }
         public Vector4 GetVector(string name) { object v; return properties.TryGetValue(name, out v) ? (Vector4)v : new Vector4(0, 0, 0, 0); }
     }
@@ -97,7 +95,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { values[name] = value; }
         public void SetColor(string name, Color value) { values[name] = value; }
         public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) ? (float)v : 0f; }
-        public Color GetColor(string name) { object v; return values.TryGetValue(name, out v) ? (Color)v : Color.clear; }
     }
 
     public class Renderer : Behaviour
@@ -131,7 +128,7 @@ namespace UnityEngine
         void OnDisable() { isVisible = false; }
         void OnDestroy() { renderers.Remove(this); }
 
-        // Sends OnBecameInvisible / OnBecameVisible when a renderer leaves / enters the main camera's view.
+        // Sends OnBecameInvisible when a renderer leaves the main camera's view.
         internal static void UpdateVisibility()
         {
             Camera cam = Camera.main;
@@ -144,7 +141,7 @@ namespace UnityEngine
                 bool visible = b.max.x >= lo.x && b.min.x <= hi.x && b.max.y >= lo.y && b.min.y <= hi.y;
                 if (visible == r.isVisible) continue;
                 r.isVisible = visible;
-                r.gameObject.SendMessage(visible ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+                if (!visible) r.gameObject.SendMessage("OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -168,23 +165,17 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public int emitted { get; private set; }
-        public bool isPlaying { get; private set; }
         public void Emit(int count) { emitted += count; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class RenderTexture : Object
     {
         public int width, height, depth;
-        /// <summary>The material of the last Graphics.Blit into this texture.</summary>
-        public Material blitMaterial { get; internal set; }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
     }
 
     public static class Graphics
     {
-        public static void Blit(RenderTexture source, RenderTexture dest) { Blit(source, dest, null); }
-        public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { if (dest != null) dest.blitMaterial = mat; }
+        public static void Blit(RenderTexture source, RenderTexture dest, Material mat) { }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,7 +34,7 @@ namespace Game.Tests
         public void Device(params string[] lines) { foreach (string line in lines) Example.Device.Add(line); }
         public string Log { get { return log.ToString(); } }
         public static GameObject Find(string name) { return GameObject.Find(name); }
-        public static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+        public static Transform[] Children(Transform parent) { return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).ToArray(); }
 
         public void Dispose()
         {

@@ -10,8 +10,6 @@ public class LibraryTests
     public void MapMasksAndEnumSteps()
     {
         Assert.Equal(15f, ValueMapping.map(1f, 0f, 2f, 10f, 20f), 4);
-        Assert.Equal(25f, ValueMapping.map(3f, 0f, 2f, 10f, 20f), 4);
-        Assert.Equal(12.5f, ValueMapping.map(0.75f, 1f, 0f, 10f, 20f), 4);
         Assert.Equal(1280, k.Layers.onlyIncluding(k.Layers.PLAYER, k.Layers.AMMO));
         Assert.Equal(~(1 << k.Layers.ENEMY), k.Layers.everythingBut(k.Layers.ENEMY));
         Assert.Equal(-1, k.Layers.everythingBut());

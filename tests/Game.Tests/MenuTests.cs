@@ -68,7 +68,7 @@ public class MenuTests
         Assert.Equal("Active", Panel("Laser").priceTextfield.text);
         run.Run(0.1f);
         Assert.Equal(Space, Application.loadedLevelName);
-        Assert.Contains(GameRun.Get<WeaponManager>().transform.Cast<Transform>(), t => t.name.StartsWith("Laser"));
+        Assert.Contains(GameRun.Children(GameRun.Find("Player").transform), t => t.name.StartsWith("Laser"));
     }
 
     [Theory]
@@ -120,7 +120,7 @@ public class MenuTests
         run.Run(1f);
         Transform hangar = GameRun.Find("Hangar").transform;
         Assert.Equal(2, hangar.childCount);
-        RectTransform[] p = GameRun.Get<HangarParalax>().hangarPlanes;
+        RectTransform[] p = GameRun.Find("Hangar Parallax").GetComponent<HangarParalax>().hangarPlanes;
         Assert.InRange(p[0].anchoredPosition.x, 2f, 4.5f);
         Assert.Equal(2 * p[0].anchoredPosition.x, p[1].anchoredPosition.x, 3);
         Assert.Equal(3 * p[0].anchoredPosition.x, p[2].anchoredPosition.x, 3);
@@ -167,7 +167,7 @@ public class MenuTests
     {
         using var run = new GameRun(Menu);
         run.Run(0.1f);
-        CachedInterstitial ad = GameRun.Get<AdMobSetup>().Interstitials[0];
+        CachedInterstitial ad = GameRun.Find("AdMob Setup").GetComponent<AdMobSetup>().Interstitials[0];
         Func<int, int> call = n =>
         {
             for (int i = 0; i < n; i++) if (i % 2 == 0) AdMobStatic.ShowInterstitial(0); else AdMobEvents.CallInterstitial(0);
@@ -211,7 +211,7 @@ public class MenuTests
                 Environment.SetEnvironmentVariable("GAME_PROMO_URL", url);
                 using var run = new GameRun(Menu);
                 run.Run(0.1f);
-                Assert.Equal(on, GameRun.Get<AdMobSetup>().AdMobEnabled);
+                Assert.Equal(on, GameRun.Find("AdMob Setup").GetComponent<AdMobSetup>().AdMobEnabled);
                 Assert.Equal(on, run.Log.Contains("Initializing AdMob!"));
             }
         }

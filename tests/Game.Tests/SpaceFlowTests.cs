@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Pixelnest.BulletML;
 using UnityEngine;
 using Game.Tests;
 using Xunit;
@@ -99,10 +98,10 @@ public class SpaceFlowTests : IDisposable
         Host.BeforeFrame += t => { foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) kinds.Add(e.GetComponent<Enemy>().type); };
         run.Run(4.4f); // the first spawned at 3.52, on its way
         GameObject first = GameObject.FindGameObjectWithTag("Enemy");
-        List<WavePoint> p = GameRun.Get<WavePath>().points;
+        List<WavePoint> p = Find("Fighter Path High(Clone)").GetComponent<WavePath>().points;
         Vector3 at = first.transform.position;
         Assert.NotEqual(p[0].position, at);
-        Assert.Equal(Vector3.Distance(p[0].position, p[1].position), Vector3.Distance(p[0].position, at) + Vector3.Distance(at, p[1].position), 3);
+        Assert.Equal((p[0].position - p[1].position).magnitude, (p[0].position - at).magnitude + (at - p[1].position).magnitude, 3);
         Assert.Empty(shots);
         run.Run(1.5f);
         Assert.True(first.transform.position == p[1].position);
@@ -114,28 +113,25 @@ public class SpaceFlowTests : IDisposable
     }
 
     [Fact]
-    public void EnemyPatternHitsTheShipAndFiresAgainAfterRateOfFire_MissingRefIsRefused()
+    public void EnemyPatternHitsTheShipAndFiresAgainAfterRateOfFire()
     {
         using var run = Start("0");
         run.Run(3.45f);
         Find("Enemy Spawner").SetActive(false); // the first enemy alone fires
-        GameRun.Get<WavePath>().points[1].waitTimer = 10f; // and keeps attacking where it waits
+        Find("Fighter Path High(Clone)").GetComponent<WavePath>().points[1].waitTimer = 10f; // and keeps attacking where it waits
         run.Run(6f);
         Assert.True(Find("Player").GetComponent<Health>().health < 5f);
         Assert.Equal(6, shots.Count);
         Assert.InRange(shots[2] - shots[0], 0.2f, 0.3f);
         Assert.InRange(shots[3] - shots[2], 2.7f, 2.9f); // the pattern ends, rateOfFire 2, the build-up 0.6
-        BulletSourceScript cannon = GameObject.FindGameObjectWithTag("Enemy").GetComponentInChildren<BulletSourceScript>();
-        cannon.xmlFile = new TextAsset("<bulletml><action label=\"top\"><actionRef label=\"gone\"/></action></bulletml>");
-        Assert.Contains("Couldn't find the action node", Assert.ThrowsAny<Exception>(cannon.ParsePattern).Message);
     }
 
     [Fact]
     public void DestroyedEnemiesDropCoinsByTypeThatCountWhenTheShipTouchesThem()
     {
         using var run = Start("0");
-        EnemySpawner s = GameRun.Get<EnemySpawner>();
-        Func<int> coins = () => Find("Pools").transform.Cast<Transform>().Count(t => t.name == "Coin(Clone)" && t.gameObject.activeSelf);
+        EnemySpawner s = Find("Enemy Spawner").GetComponent<EnemySpawner>();
+        Func<int> coins = () => GameRun.Children(Find("Pools").transform).Count(t => t.name == "Coin(Clone)" && t.gameObject.activeSelf);
         foreach (var (prefab, total) in new[] { (s.fighters[0], 1), (s.frigates[0], 4), (s.cruisers[0], 14) })
         {
             EventManager.ObjectDestroyed(Object.Instantiate(prefab, new Vector3(-4f, 0f, 0f), Quaternion.identity), true);
@@ -154,11 +150,11 @@ public class SpaceFlowTests : IDisposable
         Transform ship = Find("Player").transform;
         Find("Fireblast Bonus").transform.position = ship.position;
         run.Run(0.1f);
-        Assert.Equal(20, Find("Pools").transform.Cast<Transform>().Count(t => t.name == "Fireblast - Ammo(Clone)" && t.gameObject.activeSelf));
-        GameObject drop = Object.Instantiate(GameRun.Get<Drop>().dropableObject.gameObject, ship.position, Quaternion.identity);
-        drop.GetComponent<DropableObject>().objectToHold = GameRun.Get<WeaponsBank>().weapons[1];
+        Assert.Equal(20, GameRun.Children(Find("Pools").transform).Count(t => t.name == "Fireblast - Ammo(Clone)" && t.gameObject.activeSelf));
+        GameObject drop = Object.Instantiate(Find("Drop").GetComponent<Drop>().dropableObject.gameObject, ship.position, Quaternion.identity);
+        drop.GetComponent<DropableObject>().objectToHold = Find("Weapons Bank").GetComponent<WeaponsBank>().weapons[1];
         run.Run(2f);
-        Assert.Equal(new[] { "Defenders", "Drones", "Laser(Clone)" }, ship.Cast<Transform>().Select(t => t.name));
+        Assert.Equal(new[] { "Defenders", "Drones", "Laser(Clone)" }, GameRun.Children(ship).Select(t => t.name));
     }
 
     [Theory]

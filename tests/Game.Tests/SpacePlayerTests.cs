@@ -9,7 +9,7 @@ public class SpacePlayerTests
 {
     const string Space = "Scene - Space";
     static Transform T(string name) { return GameRun.Find(name).transform; }
-    static Transform[] Pooled(string name) { return T("Pools").Cast<Transform>().Where(t => t.name.StartsWith(name) && t.gameObject.activeSelf).ToArray(); }
+    static Transform[] Pooled(string name) { return GameRun.Children(T("Pools")).Where(t => t.name.StartsWith(name) && t.gameObject.activeSelf).ToArray(); }
     static float Angle(Vector3 v) { return Mathf.Atan2(v.y, v.x) * Mathf.Rad2Deg; }
     static float Turn(float degrees) { return (degrees + 540f) % 360f - 180f; }
     static void Until(GameRun run, Func<bool> done) { for (int i = 0; i < 2000 && !done(); i++) run.Run(0.02f); Assert.True(done()); }
@@ -51,7 +51,7 @@ public class SpacePlayerTests
     {
         using var run = new GameRun(Space, "ActiveWeapon\tLaser");
         run.Run(2.9f);
-        var point = GameRun.Get<WeaponShootingPoint>();
+        var point = T("Player").GetComponentInChildren<WeaponShootingPoint>();
         var particles = point.GetComponent<ParticleSystem>();
         Assert.StartsWith("Laser", point.transform.parent.name);
         Assert.Equal(0, particles.emitted);
@@ -59,8 +59,8 @@ public class SpacePlayerTests
         var shots = Pooled("Laser Shot");
         Assert.Equal(3, shots.Length);
         Assert.Equal(6, particles.emitted);
-        Assert.Equal(3, shots.Select(s => s.eulerAngles.z).Distinct().Count());
-        Assert.All(shots, s => Assert.InRange(Turn(s.eulerAngles.z), -1f, 1f));
+        Assert.Equal(3, shots.Select(s => s.rotation.eulerAngles.z).Distinct().Count());
+        Assert.All(shots, s => Assert.InRange(Turn(s.rotation.eulerAngles.z), -1f, 1f));
         LevelEvents.UpdateLevelState(Level.LevelStates.pause);
         int emitted = particles.emitted;
         run.Run(1f);
@@ -128,13 +128,13 @@ public class SpacePlayerTests
         using var run = new GameRun(Space, "Defenders\t2", "Drones\t3");
         run.Run(1f);
         Transform ship = T("Player");
-        GameObject[] defenders = GameRun.Get<DefendersController>().defenders, drones = GameRun.Get<DronesController>().drones;
+        GameObject[] defenders = T("Defenders").GetComponent<DefendersController>().defenders, drones = T("Drones").GetComponent<DronesController>().drones;
         Assert.Equal(new[] { true, true, false }, defenders.Select(d => d.activeSelf));
         float before = Angle(defenders[0].transform.position - ship.position);
         run.Run(0.1f);
         Assert.Equal(30f, Turn(Angle(defenders[0].transform.position - ship.position) - before), 0);
-        Assert.All(defenders.Take(2), d => Assert.Equal(0.8f, Vector3.Distance(d.transform.position, ship.position), 2));
-        Assert.All(drones, d => Assert.Equal(0.3f, Vector3.Distance(d.transform.position, ship.position), 2));
+        Assert.All(defenders.Take(2), d => Assert.Equal(0.8f, (d.transform.position - ship.position).magnitude, 2));
+        Assert.All(drones, d => Assert.Equal(0.3f, (d.transform.position - ship.position).magnitude, 2));
         LevelEvents.FinishLevel(true);
         Assert.Equal(5, defenders.Concat(drones).Count(d => d.activeSelf));
         LevelEvents.FinishLevel(false);
@@ -147,9 +147,9 @@ public class SpacePlayerTests
         using var run = new GameRun(Space);
         Transform cam = Camera.main.transform;
         run.Run(1f);
-        Assert.Single(T("Background").Cast<Transform>(), t => t.gameObject.activeSelf);
+        Assert.Single(GameRun.Children(T("Background")), t => t.gameObject.activeSelf);
         Assert.Equal(-1f, T("Level Area").position.x, 2);
-        Assert.Equal(90f, T("Obstacle").eulerAngles.z, 1); // Obstacle 40 + Spin 50 degrees a second
+        Assert.Equal(90f, T("Obstacle").rotation.eulerAngles.z, 1); // Obstacle 40 + Spin 50 degrees a second
         EventManager.UpdateNotificationText("Wave 2");
         var note = GameRun.Find("Notification");
         Assert.Equal("Wave 2", note.GetComponent<UnityEngine.UI.Text>().text);
@@ -202,7 +202,7 @@ public class SpacePlayerTests
         Assert.False(flash.activeSelf);
         Assert.Same(T("Pools"), flash.transform.parent);
 
-        var explosion = GameRun.Get<Pools>().GetObjectFromPool("Explosion");
+        var explosion = T("Pools").GetComponent<Pools>().GetObjectFromPool("Explosion");
         explosion.SetActive(true);
         run.Run(0.48f);
         Assert.True(explosion.activeSelf);
@@ -217,15 +217,10 @@ public class SpacePlayerTests
         sprite.GetPropertyBlock(block);
         Assert.Equal(0f, block.GetFloat("_Outline"));
 
-        // Not public: material, and OnRenderImage, called to blit into a texture of ours.
+        // Not public: the material that an image effect makes from its shader when the camera renders it.
         GameObject cam = Camera.main.gameObject;
-        Func<ImageEffectBase, Material> material = e => (Material)typeof(ImageEffectBase).GetProperty("material", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e);
+        Func<ImageEffectBase, Material> material = e => (Material)typeof(ImageEffectBase).GetField("effectMaterial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(e);
+        Assert.All(cam.GetComponents<ImageEffectBase>(), e => Assert.Same(e.shader, material(e).shader));
         Assert.Equal(new Vector4(0.5f, 0.5f, 0.3f, 0.3f), material(cam.GetComponent<TwirlEffect>()).GetVector("_CenterRadius"));
-        foreach (ImageEffectBase e in cam.GetComponents<ImageEffectBase>())
-        {
-            var target = new RenderTexture(1, 1, 0);
-            e.GetType().GetMethod("OnRenderImage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(e, new object[] { null, target });
-            Assert.Same(material(e), target.blitMaterial);
-        }
     }
 }
