@@ -26,7 +26,7 @@ namespace Example
             shot.Add<SpriteRenderer>();
             shot.Add<AudioSource>(a => a.playOnAwake = false);
             shot.Add<SFX>();
-            shot.Add<Rigidbody2D>(r => r.gravityScale = 0f);
+            shot.Add<Rigidbody2D>();
             shot.Add<CircleCollider2D>(c => { c.isTrigger = true; c.radius = 0.1f; });
             shot.Add<Ammo>(a => { a.ammo_Speed = speed; a.ammo_Damage = damage; a.pierce = pierce; a.hitEffect = hitEffect; a.hitSfxs = new[] { Build.Sound("Hit") }; });
             return shot;

@@ -24,7 +24,7 @@ namespace Example
             GameObject camera = Build.Camera();
             camera.Add<HangarCamera>();
             Build.Obj("EventSystem").Add<EventSystem>();
-            Build.Obj("OST").Add<AudioSource>(a => { a.clip = Build.Sound("Menu Theme"); a.loop = true; }).gameObject.Add<OST>();
+            Build.Obj("OST").Add<AudioSource>(a => a.clip = Build.Sound("Menu Theme")).gameObject.Add<OST>();
 
             // The hangar: the ship, its background traffic and the tilt parallax.
             GameObject ship = Build.Obj("Player Ship").At(0f, -0.5f);
