@@ -21,7 +21,7 @@ namespace Example
         public static void Pooled(List<GameObject> pooled)
         {
             GameObject hit = Prefabs.Effect("Enemy Hit Effect", 0.2f);
-            enemyShot = Prefabs.Shot("Enemy Shot", "Enemy_Ammo", 0f, 0.2f, false, hit);
+            enemyShot = Prefabs.Shot("Enemy Shot", "Enemy_Ammo", 0f, 0.1f, false, hit);
             explosion = Explosion("Explosion", 0.5f);
             bigExplosion = Explosion("Big Explosion", 1f);
             buildUp = Prefabs.Effect("Enemy Build Up", 0.6f);
@@ -153,7 +153,7 @@ namespace Example
 
         static GameObject Skull()
         {
-            GameObject skull = BossBody("Skull", 0f, 500f, k.Resources.SKULL_1);
+            GameObject skull = BossBody("Skull", 0f, 150f, k.Resources.SKULL_1);
             BulletSourceScript eye = Cannon(Build.Obj("Eye Cannon", skull.transform).At(-1f, 0.4f), k.Resources.SKULL_1);
             BulletSourceScript head = Cannon(Build.Obj("Head Cannon", skull.transform).At(-0.6f, 1f), k.Resources.SKULL_2);
             BulletSourceScript jaw = Cannon(Build.Obj("Jaw Cannon", skull.transform).At(-0.8f, -0.8f), k.Resources.SKULL_3);
@@ -171,7 +171,7 @@ namespace Example
 
         static GameObject Spinner()
         {
-            GameObject spinner = BossBody("Spinner", 0.1f, 400f, k.Resources.SPINNER_ATTACK_1);
+            GameObject spinner = BossBody("Spinner", 0.1f, 150f, k.Resources.SPINNER_ATTACK_1);
             BulletSourceScript top = Cannon(Build.Obj("Cannon Top", spinner.transform).At(0f, 1f), k.Resources.SPINNER_ATTACK_1);
             BulletSourceScript bot = Cannon(Build.Obj("Cannon Bot", spinner.transform).At(0f, -1f), k.Resources.SPINNER_ATTACK_1);
             spinner.Add<Spinner>(s =>
@@ -189,7 +189,7 @@ namespace Example
         /// <summary>Shamash's Health stays invulnerable until its four armour parts are broken.</summary>
         static GameObject Shamash()
         {
-            GameObject shamash = BossBody("Shamash", 0.2f, 300f, k.Resources.MDA_CIRCULAR_SUN);
+            GameObject shamash = BossBody("Shamash", 0.2f, 100f, k.Resources.MDA_CIRCULAR_SUN);
             shamash.GetComponent<Health>().isInvulnerable = true;
             BulletSourceScript core = Cannon(Build.Obj("Core Cannon", shamash.transform).At(-0.5f, 0f), k.Resources.MDA_CIRCULAR_SUN);
             BulletSourceScript barrel = Cannon(Build.Obj("Barrel Cannon", shamash.transform).At(-1.4f, 0f), k.Resources.ORIGINAL_TWO_CROSS);
@@ -214,7 +214,7 @@ namespace Example
         /// <summary>Gate: turrets, two reactors (turret enemies) whose loss drops the shield, and the core behind it.</summary>
         static GameObject Gate()
         {
-            GameObject gate = BossBody("Gate", 0.3f, 500f, k.Resources.GATE_TURRET_TOP);
+            GameObject gate = BossBody("Gate", 0.3f, 100f, k.Resources.GATE_TURRET_TOP);
             BulletSourceScript top1 = Cannon(Build.Obj("Turret Top 1", gate.transform).At(-1.2f, 2.5f), k.Resources.GATE_TURRET_TOP);
             BulletSourceScript top2 = Cannon(Build.Obj("Turret Top 2", gate.transform).At(-0.6f, 2.8f), k.Resources.GATE_TURRET_TOP_2);
             BulletSourceScript bot1 = Cannon(Build.Obj("Turret Bot 1", gate.transform).At(-1.2f, -2.5f), k.Resources.GATE_TURRET_BOT);

@@ -170,6 +170,7 @@ public class SpaceFlowTests : IDisposable
     {
         using var run = Start(difficulty);
         GameObject boss = Boss(run, name);
+        boss.GetComponent<Health>().isInvulnerable = true; // the ship's fire would end the fight within its first phase
         Component script = boss.GetComponents<MonoBehaviour>().First(c => c.GetType().Name == name);
         Func<int> phase = () => (int)script.GetType().GetField("phase").GetValue(script);
         Until(run, () => phase() > 0, 30f);
@@ -190,7 +191,7 @@ public class SpaceFlowTests : IDisposable
         foreach (Health part in armour.Skip(1)) part.ReceiveDamage(100f);
         run.Run(0.1f);
         health.ReceiveDamage(1000f);
-        Assert.Equal(300f, health.health);
+        Assert.Equal(100f, health.health);
         armour[0].ReceiveDamage(100f);
         run.Run(0.1f);
         health.ReceiveDamage(1000f);
