@@ -52,7 +52,7 @@ namespace Example
             following = true;
             LevelEvents.OnStateUpdate += state => Debug.Log("Level state: " + state);
             LevelEvents.OnLevelFinish += won => Debug.Log(won ? "Level won" : "Level lost");
-            LevelEvents.OnEnemySpawn += () => Debug.Log(LevelEvents.RequestState() == Level.LevelStates.boss ? "Boss spawned: " + UnityEngine.Object.FindObjectOfType<Boss>().name : "Enemy spawned");
+            LevelEvents.OnEnemySpawn += () => Debug.Log(LevelEvents.RequestState() == Level.LevelStates.boss ? "Boss spawned: " + Array.Find(GameObject.FindGameObjectsWithTag("Enemy"), e => e.GetComponent<Boss>() != null).name : "Enemy spawned");
             LevelEvents.OnCoinPickUp += coins => Debug.Log("Coin picked up");
             EventManager.OnObjectDestoyedByPlayer += (obj, byPlayer) => Debug.Log(obj.name + (byPlayer ? " destroyed by the player" : " left the game"));
             EventManager.OnScoreUpdate += score => Debug.Log("Score +" + score);
