@@ -22,9 +22,12 @@ namespace Example
             WeaponsBank bank = Build.Obj("Weapons Bank").Add<WeaponsBank>(b => b.weapons = weapons);
 
             GameObject player = Player(bank, pools);
+            // The rig follows the ship; the camera in it shakes about its own resting place.
+            GameObject rig = Build.Obj("Camera Rig");
+            rig.Add<BoxCollider2D>();
+            rig.Add<Camera_Control>(c => c.shipToTrack = player.transform);
             GameObject camera = Build.Camera();
-            camera.Add<BoxCollider2D>();
-            camera.Add<Camera_Control>(c => c.shipToTrack = player.transform);
+            camera.transform.SetParent(rig.transform, false);
             camera.Add<PerlinShake>();
             camera.Add<SepiaToneEffect>(e => e.shader = Shader.Find("Hidden/Sepiatone Effect"));
             camera.Add<TwirlEffect>(e => e.shader = Shader.Find("Hidden/Twirl Effect"));

@@ -133,10 +133,10 @@ public class GetPromoXML
             Xml.LoadXml(XmlFile.text);
             callback(ShowAds(Xml));
         }
-        catch (System.Xml.XmlException Exception)
+        catch (System.Exception Exception)
         {
             Debug.Log(Exception.Message);
-            // Only XmlException is caught here, and it falls back to showing ads.
+            // A file that can't be read or an entry that can't be parsed falls back to showing ads.
             callback(true);
             //XML loading failed
         }
@@ -160,7 +160,7 @@ public class GetPromoXML
             {
                 Debug.Log("Found app bundle in promo file!");
 
-                System.DateTime AdMobDate = System.Convert.ToDateTime(node.Attributes["showafterdate"].Value);
+                System.DateTime AdMobDate = System.Convert.ToDateTime(node.Attributes["showafterdate"].Value, System.Globalization.CultureInfo.InvariantCulture);
                 AdMobDate = AdMobDate.Date;
                 // Compare is negative while the current time is earlier than the entry's date.
                 int AdMobTime = System.DateTime.Compare(System.DateTime.Now, AdMobDate);

@@ -15,6 +15,9 @@ public class AdMobShowInterstitial : MonoBehaviour
     void OnEnable()
     {
         AdMobEvents.OnInterstitialCallEvent += CheckForIdMatch;
+        // Registering here lets AdMobStatic.ShowInterstitial find this component again after
+        // OnDisable took it out. Dictionary.Add throws if two live components share a number.
+        AdMobStatic.CurrentInterstitials.Add(InterstitialNumber, gameObject);
     }
 
     void OnDisable()
@@ -29,13 +32,6 @@ public class AdMobShowInterstitial : MonoBehaviour
         {
             ShowInterstitial();
         }
-    }
-
-    void Awake()
-    {
-        // Registering in Awake lets AdMobStatic.ShowInterstitial find this component.
-        // Dictionary.Add throws if two live components share a number.
-        AdMobStatic.CurrentInterstitials.Add(InterstitialNumber, gameObject);
     }
 
     void Start()
@@ -62,6 +58,12 @@ public class AdMobShowInterstitial : MonoBehaviour
                         if (AdMobStatic.InterstitialAds[InterstitialNumber].IsLoaded())
                         {
                             AdMobStatic.InterstitialAds[InterstitialNumber].Show();
+                            // Repeat -1 is used up only by an ad that was shown: -2 makes every
+                            // later call return false.
+                            if (AdMobStatic.Interstitials[InterstitialNumber].Repeat == -1)
+                            {
+                                AdMobStatic.Interstitials[InterstitialNumber].Repeat = -2;
+                            }
                             // A new ad is requested straight after showing, so the next call has
                             // one loading.
                             AdMobStatic.RequestInterstitial(InterstitialNumber);
@@ -105,9 +107,6 @@ public class AdMobShowInterstitial : MonoBehaviour
         bool showInterstitialOutsideOfTime = false;
         if (AdMobStatic.Interstitials[InterstitialNumber].Repeat == -1)
         {
-            // This writes into the shared config object, so every later call sees -2 and returns
-            // false.
-            AdMobStatic.Interstitials[InterstitialNumber].Repeat = -2;
             showInterstitialOutsideOfTime = true;
         }
         else if (AdMobStatic.Interstitials[InterstitialNumber].Repeat == 0)

@@ -72,7 +72,7 @@ public class Boss : MonoBehaviour
     {
         state = States.Running;
 
-        Vector3 desiredPosition = Camera.main.ViewportToWorldPoint(new Vector3(x, y, 0f));
+        Vector3 desiredPosition = Camera.main.ViewportToWorldPoint(new Vector3(x, y, 10f));
 
         // MoveTowards returns the target exactly once it is within one step, so this loop ends.
         while (transform.position != desiredPosition)
@@ -91,7 +91,7 @@ public class Boss : MonoBehaviour
 
         Quaternion q = Quaternion.AngleAxis(0, Vector3.forward);
 
-        while (transform.rotation.eulerAngles != Vector3.zero)
+        while (Quaternion.Angle(transform.rotation, q) > 0f)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.deltaTime * 5f);
             yield return null;
@@ -167,15 +167,15 @@ public class Boss : MonoBehaviour
                     // Signs come from savedVelocity rather than negating the current velocity, so
                     // staying past an edge for several frames keeps pushing inward instead of
                     // flipping back and forth.
-                    velo.x = -savedVelocity.x;
+                    velo.x = -savedVelocity.x * speed;
                 }
 
                 if (objToScreenPosition.x < 0.2f)
                 {
-                    velo.x = savedVelocity.x;
+                    velo.x = savedVelocity.x * speed;
                 }
 
-                rb.velocity = velo * speed;
+                rb.velocity = velo;
 
                 EventManager.BeginCameraShake(0.3f);
             }
@@ -186,15 +186,15 @@ public class Boss : MonoBehaviour
 
                 if (objToScreenPosition.y > 0.8f)
                 {
-                    velo.y = -savedVelocity.y;
+                    velo.y = -savedVelocity.y * speed;
                 }
 
                 if (objToScreenPosition.y < 0.3f)
                 {
-                    velo.y = savedVelocity.y;
+                    velo.y = savedVelocity.y * speed;
                 }
 
-                rb.velocity = velo * speed;
+                rb.velocity = velo;
                 
                 EventManager.BeginCameraShake(0.3f);
             }

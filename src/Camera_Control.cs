@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class Camera_Control : MonoBehaviour {
 
@@ -24,7 +25,16 @@ public class Camera_Control : MonoBehaviour {
             Vector3 pp = transform.position;
             pp.y += quakeAmt;
             transform.position = pp;
+            StartCoroutine(SettleCamera(quakeAmt, shakeDuration));
         }
+    }
+
+    // Takes the lift back once the shake is over, no lower than the tracking's limit.
+    IEnumerator SettleCamera(float quakeAmt, float shakeDuration) {
+        yield return new WaitForSeconds(shakeDuration);
+        Vector3 pp = transform.position;
+        pp.y = Mathf.Max(pp.y - quakeAmt, -limit);
+        transform.position = pp;
     }
 
     void Start() {

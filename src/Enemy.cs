@@ -129,6 +129,9 @@ public class Enemy : MonoBehaviour, IDestroyable, IPathFollower
             if (!isAttacking && pathToFollow.points[currentPoint].attackWhileWaiting)
             {
                 isAttacking = true;
+                // A routine of an earlier attack that is still waiting would restart itself too.
+                if (atkR != null)
+                    StopCoroutine(atkR);
                 atkR = StartCoroutine(AttackRoutine());
             }
             else if (isAttacking && !pathToFollow.points[currentPoint].attackWhileWaiting)
@@ -147,6 +150,9 @@ public class Enemy : MonoBehaviour, IDestroyable, IPathFollower
             if (!isAttacking && pathToFollow.points[currentPoint].attackWhileMoving)
             {
                 isAttacking = true;
+                // A routine of an earlier attack that is still waiting would restart itself too.
+                if (atkR != null)
+                    StopCoroutine(atkR);
                 atkR = StartCoroutine(AttackRoutine());
             }
             else if (isAttacking && !pathToFollow.points[currentPoint].attackWhileMoving)

@@ -52,7 +52,8 @@ public class Health : MonoBehaviour, IDamageable
             Upgrade upgrade = new Upgrade(Upgrade.Type.Armor.ToString());
             upgrade.InitializeUsingPrefsData();
             health = upgrade.CurrentUpgradeLevel;
-            health = 5;
+            // Five on top of the armor upgrade level.
+            health += 5;
             EventManager.UpdateHealthBar(health);
         }
     }

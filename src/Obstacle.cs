@@ -31,5 +31,10 @@ public class Obstacle : MonoBehaviour, IDestroyable {
 	public void Destroyed()
 	{
 		Debug.Log(gameObject.name + " as obstacle was destroyed!");
+
+		if (OnDestroyed != null)
+		{
+			OnDestroyed();
+		}
 	}
 }

@@ -10,7 +10,12 @@ public class PerlinShake : MonoBehaviour {
     public float speed = 1.0f;
     public float magnitude = 0.1f;
 
+    // Where the camera rests, taken before any shake: a shake that restarts a running one would
+    // otherwise take the shaken place for it.
+    Vector3 originalCamPos;
+
     void OnEnable() {
+        originalCamPos = Camera.main.transform.localPosition;
         EventManager.OnCameraShakeEvent += PlayShake;
     }
 
@@ -36,8 +41,6 @@ public class PerlinShake : MonoBehaviour {
     IEnumerator Shake() {
 
         float elapsed = 0.0f;
-
-        Vector3 originalCamPos = Camera.main.transform.localPosition;
 
         float randomStart = UnityEngine.Random.Range(-1000.0f, 1000.0f);
 

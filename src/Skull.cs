@@ -39,7 +39,7 @@ public class Skull : MonoBehaviour {
     void Behave() {
 
         if (phase == Phase.HoldTop) {
-            StartCoroutine(boss.MoveToScreenPosition(0.8f, 0.5f, 4f, (ended) => {
+            StartCoroutine(boss.MoveToScreenPosition(0.8f, 0.7f, 4f, (ended) => {
                 if (ended) {
                     eyeCannon.xmlFile = skullAttack_1;
                     eyeCannon.ParsePattern();

@@ -50,6 +50,8 @@ public class WeaponShootingPoint : MonoBehaviour {
 	void OnDisable ()
 	{
 		weapon.OnFire -= RepeatingFire;
+		// Deactivating stops the firing coroutine, so the next fire event has to start it again.
+		repeatingFire = false;
 	}
 
 	void RepeatingFire (bool isEnabled)

@@ -24,7 +24,8 @@ public class WeaponsUnlockManager : MonoBehaviour {
 		InitializePanels ();
 	}
 
-	void OnDisable ()
+	// The handlers are added once, in Start, so they stay while the menu is hidden.
+	void OnDestroy ()
 	{
 		foreach (WeaponUnlockPanel item in weaponsPanels){
 			item.OnPanelClicked -= ActivateSelected;

@@ -159,15 +159,17 @@ public class SpacePlayerTests
 
         EventManager.BeginCameraShake(0.5f);
         Assert.NotEqual(new Vector3(0f, 0f, -10f), cam.position);
+        run.Run(0.1f);
+        EventManager.BeginCameraShake(0.5f); // while the first one runs
         run.Run(0.6f);
-        Assert.InRange(cam.position.y, 0.05f, 0.1f); // Camera_Control's lift stays
+        Assert.True(cam.position == new Vector3(0f, 0f, -10f)); // the shake and Camera_Control's lift are over
         // No fight shakes. It moves while the ship (-3.16 before clamping) is off the middle half.
         cam.GetComponent<PerlinShake>().enabled = false;
         run.Device("3.1 axis Vertical -1", "6 axis Vertical 1");
-        run.Run(4.4f);
+        run.Run(2.1f);
         Assert.InRange(cam.position.y, -0.7f, -0.66f);
-        cam.GetComponent<Camera_Control>().limit = 0.2f;
-        run.Run(3f);
+        cam.parent.GetComponent<Camera_Control>().limit = 0.2f;
+        run.Run(5.2f);
         Assert.Equal(0.2f, cam.position.y, 3);
     }
 
