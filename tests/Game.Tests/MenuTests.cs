@@ -65,6 +65,9 @@ public class MenuTests
         Assert.Equal("Inactive", Panel("Blaster").priceTextfield.text);
         run.Run(0.1f);
         Assert.Equal("Active", Panel("Blaster").priceTextfield.text);
+        GameObject shop = GameRun.Find("Weapon Shop"); // hidden and shown again, it still answers clicks
+        shop.SetActive(false);
+        shop.SetActive(true);
         run.Run(0.1f);
         Assert.Equal("Active", Panel("Laser").priceTextfield.text);
         run.Run(0.1f);
@@ -184,8 +187,12 @@ public class MenuTests
         Assert.Equal(3, call(3)); // calls 5-7
         ad.Repeat = 0;
         Assert.Equal(6, call(3));
+        GameObject interstitial = GameRun.Find("AdMob Interstitial"); // hidden and shown again, it is still found
+        interstitial.SetActive(false);
+        interstitial.SetActive(true);
+        Assert.Equal(7, call(1));
         ad.Repeat = -1;
-        Assert.Equal(7, call(3));
+        Assert.Equal(8, call(3));
     }
 
     [Fact]
@@ -208,13 +215,15 @@ public class MenuTests
         }) { IsBackground = true }.Start();
         Environment.SetEnvironmentVariable("GAME_BUNDLE_ID", "com.test.shooter");
         CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture; // month-first, as under LANG=C or en_US
         try
         {
-            foreach (var (xml, on) in new[] {
-                (app("com.test.shooter", "2999-01-18", "1"), false), (app("com.test.shooter", "2000-01-01", "0"), false),
-                (app("com.test.shooter", "2000-05-18", "1"), true), (app("com.other.app", "2999-01-01", "0"), true), ("<promo><app", true) })
+            foreach (var (xml, on, device) in new[] {
+                (app("com.test.shooter", "2999-01-18", "1"), false, "en-US"), (app("com.test.shooter", "2000-01-01", "0"), false, ""),
+                (app("com.test.shooter", "2100-01-18", "1"), false, "th-TH"), // a Buddhist-calendar device reads the same date
+                (app("com.test.shooter", "2000-05-18", "1"), true, ""), (app("com.other.app", "2999-01-01", "0"), true, ""),
+                ("<promo><app", true, ""), ("<promo><!-- apps --><app name=\"com.test.shooter\"/></promo>", true, "") })
             {
+                CultureInfo.CurrentCulture = new CultureInfo(device);
                 body = xml;
                 Environment.SetEnvironmentVariable("GAME_PROMO_URL", url);
                 using var run = new GameRun(Menu);

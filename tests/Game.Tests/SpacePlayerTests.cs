@@ -68,6 +68,12 @@ public class SpacePlayerTests
         LevelEvents.UpdateLevelState(Level.LevelStates.boss);
         run.Run(0.2f);
         Assert.True(particles.emitted > emitted);
+        point.gameObject.SetActive(false); // while it fires
+        point.gameObject.SetActive(true);
+        emitted = particles.emitted;
+        LevelEvents.UpdateLevelState(Level.LevelStates.boss);
+        run.Run(0.2f);
+        Assert.True(particles.emitted > emitted);
         // Still since the start, the interval is down to a third; moving 4 s restores it.
         Assert.Equal(0.5f / 3f, point.rateOfFire, 3);
         run.Device("5 axis Horizontal 1", "6 axis Horizontal -1", "6.9 axis Horizontal 1", "7.8 axis Horizontal -1", "8.7 axis Horizontal 1");
@@ -90,10 +96,12 @@ public class SpacePlayerTests
         Assert.Contains("Score +" + enemy.GetComponent<Score>().score, run.Log);
         Assert.Equal(1, PrefsManager.Kills);
         Assert.Contains(Pooled("Explosion"), t => t.position == enemy.transform.position);
-        // An obstacle's death tells its IDestroyable but counts no kill.
+        // An obstacle's death tells its IDestroyable, which posts its score, but counts no kill.
         var rock = T("Obstacle").GetComponent<Health>();
+        rock.gameObject.AddComponent<Score>().score = 7;
         rock.ReceiveDamage(rock.health);
         Assert.Contains("Obstacle as obstacle was destroyed!", run.Log);
+        Assert.Contains("Score +7", run.Log);
         Assert.Equal(1, PrefsManager.Kills);
     }
 
@@ -102,7 +110,7 @@ public class SpacePlayerTests
     [InlineData("0", false)]
     public void PlayerHitUpdatesBarShakesVibratesBlinks(string vibration, bool vibrates)
     {
-        using var run = new GameRun(Space, "Vibration\t" + vibration);
+        using var run = new GameRun(Space, "Vibration\t" + vibration, "Armor\t2");
         run.Run(3.1f);
         float bar = 0f, shake = 0f;
         EventManager.HealthBarCall onBar = h => bar = h;
@@ -112,7 +120,7 @@ public class SpacePlayerTests
         GameRun.Find("Player").GetComponent<Health>().ReceiveDamage(1f);
         EventManager.OnHealthBarUpdate -= onBar;
         EventManager.OnCameraShakeEvent -= onShake;
-        Assert.Equal(4f, bar);
+        Assert.Equal(6f, bar); // 5 and 2 of armor, less 1
         Assert.Equal(0.5f, shake);
         Assert.Equal(vibrates, run.Log.Contains("Handheld.Vibrate"));
         var collider = GameRun.Find("Player").GetComponent<Collider2D>();
