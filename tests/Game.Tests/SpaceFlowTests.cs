@@ -179,6 +179,35 @@ public class SpaceFlowTests : IDisposable
     }
 
     [Fact]
+    public void SkullHoldsTopCentreAndBottomInTheShipsPlane()
+    {
+        using var run = Start("0");
+        GameObject boss = Boss(run, "Skull");
+        boss.GetComponent<Health>().isInvulnerable = true;
+        Skull skull = boss.GetComponent<Skull>();
+        foreach (var (phase, y) in new[] { (Skull.Phase.HoldTop, 0.7f), (Skull.Phase.HoldCenter, 0.5f), (Skull.Phase.HoldBot, 0.3f) })
+        {
+            Until(run, () => skull.phase == phase, 20f);
+            run.Run(3f);
+            Assert.Equal(y, Camera.main.WorldToViewportPoint(boss.transform.position).y, 2);
+            Assert.Equal(0f, boss.transform.position.z);
+        }
+    }
+
+    [Fact]
+    public void ShamashBouncesAtItsOwnSpeed()
+    {
+        using var run = Start("0.2");
+        Shamash shamash = Boss(run, "Shamash").GetComponent<Shamash>();
+        Rigidbody2D body = shamash.GetComponent<Rigidbody2D>();
+        float fastest = 0f;
+        Host.BeforeFrame += t => fastest = Math.Max(fastest, body.velocity.magnitude);
+        Until(run, () => shamash.phase == Shamash.Phase.Aiming, 40f);
+        Assert.Equal(Shamash.Phase.Aiming, shamash.phase);
+        Assert.InRange(fastest, 1.2f, 2f * 1.2f * 1.415f); // each axis 1 to 2 units a second, times 1.2
+    }
+
+    [Fact]
     public void ShamashStaysInvulnerableUntilAllItsArmourBreaks()
     {
         using var run = Start("0.2");
