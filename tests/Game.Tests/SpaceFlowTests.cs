@@ -127,6 +127,19 @@ public class SpaceFlowTests : IDisposable
     }
 
     [Fact]
+    public void AttackStoppedOnTheWayAndStartedAgainRunsOneLoop()
+    {
+        using var run = Start("0");
+        run.Run(3.45f);
+        Find("Enemy Spawner").SetActive(false);
+        List<WavePoint> p = Find("Fighter Path High(Clone)").GetComponent<WavePath>().points;
+        p[0].attackWhileWaiting = true; // and not while moving on, so its routine still waits when p[1] starts another
+        p[1].waitTimer = 10f;
+        run.Run(10f);
+        Assert.Equal(12, shots.Count); // a burst of 3 on the way, then one every 3 s where it waits
+    }
+
+    [Fact]
     public void DestroyedEnemiesDropCoinsByTypeThatCountWhenTheShipTouchesThem()
     {
         using var run = Start("0");
