@@ -182,7 +182,7 @@ public class Hangar : MonoBehaviour
 		
 		yield return new WaitForSeconds(0.8f);
 		
-		while(camera.transform.position != targetPosition)
+		while(camera.transform.position != targetPosition - new Vector3(0f , 0f, 100))
 		{		
 			camera.position = Vector3.Lerp(camera.position, targetPosition - new Vector3(0f , 0f, 100), Time.deltaTime * 10);
 			yield return null;
