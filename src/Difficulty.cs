@@ -8,6 +8,16 @@ public class Difficulty : MonoBehaviour
     void Awake()
     {
         gameDifficulty = PrefsManager.Difficulty;
-        GameManager.GameDifficulty += () => gameDifficulty;
+        GameManager.GameDifficulty += GetDifficulty;
+    }
+
+    void OnDestroy()
+    {
+        GameManager.GameDifficulty -= GetDifficulty;
+    }
+
+    float GetDifficulty()
+    {
+        return gameDifficulty;
     }
 }
