@@ -20,7 +20,11 @@ public class Score : MonoBehaviour
 
 	void OnDisable()
 	{
-		GetComponent<IDestroyable>().OnDestroyed -= PostScore;
+		IDestroyable destroyable = GetComponent<IDestroyable>();
+		if(destroyable != null)
+		{
+			destroyable.OnDestroyed -= PostScore;
+		}
 	}
 
 	void PostScore()
