@@ -37,9 +37,8 @@ public class WeaponStationaryBonus : MonoBehaviour {
 	{
 		Vector3 delta = transform.position - prevPosition;
 
-		// This checks the summed X and Y change per physics step, so opposite X and Y moves cancel
-		// out.
-		if (Mathf.Abs( delta.x + delta.y)> maxDelta)
+		// This checks the summed size of the X and Y change per physics step.
+		if (Mathf.Abs( delta.x) + Mathf.Abs( delta.y)> maxDelta)
 						return true;
 				return false;
 	}
