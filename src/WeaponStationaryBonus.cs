@@ -46,13 +46,12 @@ public class WeaponStationaryBonus : MonoBehaviour {
 	void Controller ()
 	{
 		if (!isMoving) {
-			// Each step adds deltaTime/buildUpTime. With buildUpTime 2, reaching 2 takes 4
-			// seconds.
-			if (timePassed < buildUpTime){ timePassed += Time.deltaTime / buildUpTime; }
+			// Each step adds deltaTime. With buildUpTime 2, reaching 2 takes 2 seconds.
+			if (timePassed < buildUpTime){ timePassed += Time.deltaTime; }
 			else {timePassed = buildUpTime; }
 		}
 		else if (isMoving) {
-			if (timePassed > 0) { timePassed -= Time.deltaTime / buildOutTime; }
+			if (timePassed > 0) { timePassed -= Time.deltaTime * buildUpTime / buildOutTime; }
 			else {timePassed = 0;}
 			
 		}
