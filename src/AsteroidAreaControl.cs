@@ -55,6 +55,7 @@ public class AsteroidAreaControl : MonoBehaviour
 		                                         new Vector3(transform.position.x, Random.Range(3f, -3f), 0f),
 		                                         Quaternion.Euler(0f, 0f, Random.Range(-360f, 360f))) as GameObject;
 		float scale = Random.Range(minScale * 10f, maxScale * 10f) / 10f;
+		spawnedAsteroid.transform.localScale *= scale;
 		
 		// Integer range, so the leftward push is 50 to 99.
 		spawnedAsteroid.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * Random.Range(50, 100));
