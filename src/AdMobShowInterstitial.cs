@@ -120,7 +120,10 @@ public class AdMobShowInterstitial : MonoBehaviour
             {
                 showInterstitialOutsideOfTime = true;
                 AdMobStatic.InterstitialShowFrequences[InterstitialNumber]--;
-
+                if (AdMobStatic.InterstitialShowFrequences[InterstitialNumber] <= 0)
+                {
+                    AdMobStatic.InterstitialShowFrequences[InterstitialNumber] = AdMobStatic.Interstitials[InterstitialNumber].Repeat;
+                }
             }
             else
             {
