@@ -41,7 +41,7 @@ public class AdMobShowBanner : MonoBehaviour
 
     void OnDisable()
     {
-        if (SETUP.GetComponent<AdMobSetup>().AdMobEnabled)
+        if (SETUP.GetComponent<AdMobSetup>().AdMobEnabled && AdMobStatic.BannerViews != null && AdMobStatic.BannerViews[BannerNumber] != null)
         {
             AdMobStatic.BannerViews[BannerNumber].Hide();
         }
