@@ -20,7 +20,11 @@ public class AdMobStatic : MonoBehaviour
         // Only the Android unit id is read, whatever the platform.
         string adUnitId = Interstitials[InterstitialNuber].AndroidInterstitial;
 
-        // Create an interstitial.
+        // Destroy the interstitial this slot held, then create a new one.
+        if (InterstitialAds[InterstitialNuber] != null)
+        {
+            InterstitialAds[InterstitialNuber].Destroy();
+        }
         InterstitialAds[InterstitialNuber] = new InterstitialAd(adUnitId);
 
         // Load the interstitial with the request.
