@@ -46,7 +46,11 @@ public class AdMobStatic : MonoBehaviour
             adSize = AdSize.SmartBanner;
         }
 
-        // Create the banner at its configured position.
+        // Destroy the banner this slot held, then create the new one at its configured position.
+        if (BannerViews[BannerViewNuber] != null)
+        {
+            BannerViews[BannerViewNuber].Destroy();
+        }
         BannerViews[BannerViewNuber] = new BannerView(adUnitId, adSize, Banners[BannerViewNuber].BannerPosition);
 
         // Load the banner with the request.

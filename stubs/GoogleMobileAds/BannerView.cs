@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK's BannerView (GoogleMobileAds.Api): no network, an ad loads at once
-// and showing or hiding it is logged.
+// and showing, hiding or destroying it is logged.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -35,6 +35,12 @@ namespace GoogleMobileAds.Api
             {
                 Debug.Log("Banner " + adUnitId + " hidden");
             }
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Debug.Log("Banner " + adUnitId + " destroyed");
         }
     }
 }
