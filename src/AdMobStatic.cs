@@ -20,7 +20,11 @@ public class AdMobStatic : MonoBehaviour
         // Only the Android unit id is read, whatever the platform.
         string adUnitId = Interstitials[InterstitialNuber].AndroidInterstitial;
 
-        // Create an interstitial.
+        // Destroy the interstitial this slot held, then create a new one.
+        if (InterstitialAds[InterstitialNuber] != null)
+        {
+            InterstitialAds[InterstitialNuber].Destroy();
+        }
         InterstitialAds[InterstitialNuber] = new InterstitialAd(adUnitId);
 
         // Load the interstitial with the request.
@@ -42,7 +46,11 @@ public class AdMobStatic : MonoBehaviour
             adSize = AdSize.SmartBanner;
         }
 
-        // Create the banner at its configured position.
+        // Destroy the banner this slot held, then create the new one at its configured position.
+        if (BannerViews[BannerViewNuber] != null)
+        {
+            BannerViews[BannerViewNuber].Destroy();
+        }
         BannerViews[BannerViewNuber] = new BannerView(adUnitId, adSize, Banners[BannerViewNuber].BannerPosition);
 
         // Load the banner with the request.

@@ -37,9 +37,8 @@ public class WeaponStationaryBonus : MonoBehaviour {
 	{
 		Vector3 delta = transform.position - prevPosition;
 
-		// This checks the summed X and Y change per physics step, so opposite X and Y moves cancel
-		// out.
-		if (Mathf.Abs( delta.x + delta.y)> maxDelta)
+		// This checks the summed size of the X and Y change per physics step.
+		if (Mathf.Abs( delta.x) + Mathf.Abs( delta.y)> maxDelta)
 						return true;
 				return false;
 	}
@@ -47,13 +46,12 @@ public class WeaponStationaryBonus : MonoBehaviour {
 	void Controller ()
 	{
 		if (!isMoving) {
-			// Each step adds deltaTime/buildUpTime. With buildUpTime 2, reaching 2 takes 4
-			// seconds.
-			if (timePassed < buildUpTime){ timePassed += Time.deltaTime / buildUpTime; }
+			// Each step adds deltaTime. With buildUpTime 2, reaching 2 takes 2 seconds.
+			if (timePassed < buildUpTime){ timePassed += Time.deltaTime; }
 			else {timePassed = buildUpTime; }
 		}
 		else if (isMoving) {
-			if (timePassed > 0) { timePassed -= Time.deltaTime / buildOutTime; }
+			if (timePassed > 0) { timePassed -= Time.deltaTime * buildUpTime / buildOutTime; }
 			else {timePassed = 0;}
 			
 		}
