@@ -20,11 +20,7 @@ public class AdMobStatic : MonoBehaviour
         // Only the Android unit id is read, whatever the platform.
         string adUnitId = Interstitials[InterstitialNuber].AndroidInterstitial;
 
-        // Destroy the interstitial this slot held, then create a new one.
-        if (InterstitialAds[InterstitialNuber] != null)
-        {
-            InterstitialAds[InterstitialNuber].Destroy();
-        }
+        // Create an interstitial.
         InterstitialAds[InterstitialNuber] = new InterstitialAd(adUnitId);
 
         // Load the interstitial with the request.

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK's InterstitialAd (GoogleMobileAds.Api): no network, an ad loads at
-// once and is used up when shown, which is logged, as is destroying it.
+// once and is used up when shown, which is logged.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -31,12 +31,6 @@ namespace GoogleMobileAds.Api
                 loaded = false;
                 Debug.Log("Interstitial " + adUnitId + " shown");
             }
-        }
-
-        public void Destroy()
-        {
-            loaded = false;
-            Debug.Log("Interstitial " + adUnitId + " destroyed");
         }
     }
 }
