@@ -150,7 +150,6 @@ public class Enemy : MonoBehaviour, IDestroyable, IPathFollower
             if (!isAttacking && pathToFollow.points[currentPoint].attackWhileMoving)
             {
                 isAttacking = true;
-                // A routine of an earlier attack that is still waiting would restart itself too.
                 if (atkR != null)
                     StopCoroutine(atkR);
                 atkR = StartCoroutine(AttackRoutine());
