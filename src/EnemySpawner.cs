@@ -11,11 +11,11 @@ public class EnemySpawner : MonoBehaviour
     public float gameDifficulty;
 
     public GameObject[] fighters;
-    private string lastFrightersPattern;
+    private string lastFightersPattern;
     public GameObject[] fighterPatterns;
 
     public GameObject[] frigates;
-    private string lastFightersPattern;
+    private string lastFrigatesPattern;
     public GameObject[] frigatePatterns;
 
     public GameObject[] cruisers;
@@ -81,7 +81,7 @@ public class EnemySpawner : MonoBehaviour
                 yield return null;
                 continue;
             }
-            GameObject pattern = kind == 0 ? PickPattern(fighterPatterns, ref lastFrightersPattern) : (kind == 1 ? PickPattern(frigatePatterns, ref lastFightersPattern) : PickPattern(cruisersPatterns, ref lastCruisersPattern));
+            GameObject pattern = kind == 0 ? PickPattern(fighterPatterns, ref lastFightersPattern) : (kind == 1 ? PickPattern(frigatePatterns, ref lastFrigatesPattern) : PickPattern(cruisersPatterns, ref lastCruisersPattern));
             WavePath path = (Instantiate(pattern) as GameObject).GetComponent<WavePath>();
             // The wave is removed in the frame its last enemy spawns, so the level cannot count it
             // complete before then.

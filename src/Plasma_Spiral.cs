@@ -47,14 +47,14 @@ public class Plasma_Spiral : MonoBehaviour
 		int i = 0;
 		while (i < this.volleys)
 		{
-			GameObject gameObject = this.pools.GetObjectFromPool("Fireblast - Ammo");
-			Quaternion localRotation = gameObject.transform.localRotation;
+			GameObject blast = this.pools.GetObjectFromPool("Fireblast - Ammo");
+			Quaternion qua = blast.transform.localRotation;
 			// The angle is negated, which mirrors ShootUp and turns the spiral the other way.
-			localRotation.eulerAngles = new Vector3(0f, 0f, (float)(720 / this.volleys * i)) * -1f;
-			gameObject.transform.position = base.transform.position;
-			gameObject.transform.localRotation = localRotation;
-			gameObject.SetActive(true);
-			gameObject.GetComponent<Rigidbody2D>().AddForce(localRotation * Vector3.right * this.speed);
+			qua.eulerAngles = new Vector3(0f, 0f, (float)(720 / this.volleys * i)) * -1f;
+			blast.transform.position = base.transform.position;
+			blast.transform.localRotation = qua;
+			blast.SetActive(true);
+			blast.GetComponent<Rigidbody2D>().AddForce(qua * Vector3.right * this.speed);
 			yield return new WaitForSeconds(0.03f);
 			i++;
 		}

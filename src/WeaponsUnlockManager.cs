@@ -14,8 +14,8 @@ public class WeaponsUnlockManager : MonoBehaviour {
 	void CacheComponents ()
 	{
 		// Panels are collected once in Awake; by default only active children are found.
-		foreach (WeaponUnlockPanel shot in this.GetComponentsInChildren<WeaponUnlockPanel>()){
-			weaponsPanels.Add (shot);
+		foreach (WeaponUnlockPanel panel in this.GetComponentsInChildren<WeaponUnlockPanel>()){
+			weaponsPanels.Add (panel);
 		}
 	}
 
