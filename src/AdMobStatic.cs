@@ -15,45 +15,45 @@ public class AdMobStatic : MonoBehaviour
     public static int[] InterstitialShowFrequences;
     public static Dictionary<int, GameObject> CurrentInterstitials = new Dictionary<int, GameObject>();
 
-    public static void RequestInterstitial(int InterstitialNuber)
+    public static void RequestInterstitial(int InterstitialNumber)
     {
         // Only the Android unit id is read, whatever the platform.
-        string adUnitId = Interstitials[InterstitialNuber].AndroidInterstitial;
+        string adUnitId = Interstitials[InterstitialNumber].AndroidInterstitial;
 
         // Create an interstitial.
-        InterstitialAds[InterstitialNuber] = new InterstitialAd(adUnitId);
+        InterstitialAds[InterstitialNumber] = new InterstitialAd(adUnitId);
 
         // Load the interstitial with the request.
-        InterstitialAds[InterstitialNuber].LoadAd(createAdRequest());
+        InterstitialAds[InterstitialNumber].LoadAd(createAdRequest());
     }
 
-    public static void RequestBanner(int BannerViewNuber)
+    public static void RequestBanner(int BannerViewNumber)
     {
-        string adUnitId = Banners[BannerViewNuber].AndroidBanner;
+        string adUnitId = Banners[BannerViewNumber].AndroidBanner;
         // Any size other than SmartBanner stays the standard banner.
         AdSize adSize = AdSize.Banner;
 
-        if (Banners[BannerViewNuber].AdSize == BannerSizes.Banner)
+        if (Banners[BannerViewNumber].AdSize == BannerSizes.Banner)
         {
             adSize = AdSize.Banner;
         }
-        if (Banners[BannerViewNuber].AdSize == BannerSizes.SmartBanner)
+        if (Banners[BannerViewNumber].AdSize == BannerSizes.SmartBanner)
         {
             adSize = AdSize.SmartBanner;
         }
 
         // Destroy the banner this slot held, then create the new one at its configured position.
-        if (BannerViews[BannerViewNuber] != null)
+        if (BannerViews[BannerViewNumber] != null)
         {
-            BannerViews[BannerViewNuber].Destroy();
+            BannerViews[BannerViewNumber].Destroy();
         }
-        BannerViews[BannerViewNuber] = new BannerView(adUnitId, adSize, Banners[BannerViewNuber].BannerPosition);
+        BannerViews[BannerViewNumber] = new BannerView(adUnitId, adSize, Banners[BannerViewNumber].BannerPosition);
 
         // Load the banner with the request.
-        BannerViews[BannerViewNuber].LoadAd(createAdRequest());
+        BannerViews[BannerViewNumber].LoadAd(createAdRequest());
 
         // New banners start hidden; callers show them when needed.
-        BannerViews[BannerViewNuber].Hide();
+        BannerViews[BannerViewNumber].Hide();
     }
 
     public static AdRequest createAdRequest()

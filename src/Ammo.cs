@@ -37,9 +37,9 @@ public class Ammo : MonoBehaviour, IDamageDealer
 		base.CancelInvoke();
 	}
 
-	private void OnTriggerExit2D(Collider2D colliderr)
+	private void OnTriggerExit2D(Collider2D collider)
 	{
-		if (colliderr.tag == "Combat Area")
+		if (collider.tag == "Combat Area")
 		{
 			if (base.tag == "Enemy_Ammo")
 			{
@@ -50,13 +50,13 @@ public class Ammo : MonoBehaviour, IDamageDealer
 		}
 	}
 
-	private void OnTriggerEnter2D(Collider2D colliderr)
+	private void OnTriggerEnter2D(Collider2D collider)
 	{
 		// Obstacles take hits from both sides. Defenders are hit only by enemy shots.
-		if ((colliderr.tag == "Enemy" && base.tag == "Player_Ammo") || (colliderr.tag == "Obstacle" || (colliderr.tag == "Player" && base.tag == "Enemy_Ammo") || (colliderr.tag == "Defender" && base.tag == "Enemy_Ammo")))
+		if ((collider.tag == "Enemy" && base.tag == "Player_Ammo") || (collider.tag == "Obstacle" || (collider.tag == "Player" && base.tag == "Enemy_Ammo") || (collider.tag == "Defender" && base.tag == "Enemy_Ammo")))
 		{
 			// Every IDamageable on the target receives the damage.
-			foreach (IDamageable damageable in colliderr.GetComponents<IDamageable>())
+			foreach (IDamageable damageable in collider.GetComponents<IDamageable>())
 			{
 				this.DealDamage(this.ammo_Damage, damageable);
 			}

@@ -76,14 +76,14 @@ public class Coin : MonoBehaviour
 		PrefsManager.Coins++;
 	}
 
-	private void OnTriggerEnter2D(Collider2D colliderr)
+	private void OnTriggerEnter2D(Collider2D collider)
 	{
 		// The null check makes each coin count once.
-		if (colliderr.tag == "Player" && this.player == null)
+		if (collider.tag == "Player" && this.player == null)
 		{
 			LevelEvents.PickUpCoin(1);
 			PrefsManager.Coins++;
-			this.player = colliderr.gameObject;
+			this.player = collider.gameObject;
 			base.GetComponent<AudioSource>().Play();
 		}
 	}

@@ -160,16 +160,16 @@ public class Controls : MonoBehaviour
 		PositionClamp();
 	}
 	
-	void OnTriggerEnter2D(Collider2D coliderr)
+	void OnTriggerEnter2D(Collider2D collider)
 	{
-		if(coliderr.tag == "Enemy")
+		if(collider.tag == "Enemy")
 		{
 			// Enemy and Obstacle contacts each deal 1 damage through an IDamageable on this
 			// object.
 			GetComponent<IDamageable>().ReceiveDamage(1);
 		}
 		
-		if(coliderr.tag == "Obstacle")
+		if(collider.tag == "Obstacle")
 		{
 			GetComponent<IDamageable>().ReceiveDamage(1);
 		}

@@ -13,9 +13,9 @@ public class Drop_Control : MonoBehaviour
 
 	public Drop_TYPES type;
 
-	private void OnTriggerEnter2D(Collider2D colliderr)
+	private void OnTriggerEnter2D(Collider2D collider)
 	{
-		if (colliderr.tag == "Player")
+		if (collider.tag == "Player")
 		{
 			EventManager.PickUpDrop(this.type);
 			base.gameObject.SetActive(false);

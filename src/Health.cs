@@ -192,9 +192,9 @@ public class Health : MonoBehaviour, IDamageable
         }
     }
 
-    public void SetInvulnerability(bool arg)
+    public void SetInvulnerability(bool invulnerable)
     {
-        isInvulnerable = arg;
+        isInvulnerable = invulnerable;
     }
 
     public float GetHpBasedOnDifficulty()

@@ -22,8 +22,8 @@ public class Notification_UI : MonoBehaviour {
 		EventManager.OnNotificationTextUpdate -= Update_Text;
 	}
 	
-	void Update_Text(string arg) {
-		text.text = arg;
+	void Update_Text(string newText) {
+		text.text = newText;
 		animator.SetTrigger("Show");
 	}
 }

@@ -23,8 +23,8 @@ public class PerlinShake : MonoBehaviour {
         EventManager.OnCameraShakeEvent -= PlayShake;
     }
 
-    public void PlayShake(float arg) {
-        duration = arg;
+    public void PlayShake(float shakeDuration) {
+        duration = shakeDuration;
         if (this != null) {
             StopCoroutine("Shake");
             StartCoroutine("Shake");

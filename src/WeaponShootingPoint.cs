@@ -27,10 +27,10 @@ public class WeaponShootingPoint : MonoBehaviour {
 	
 	void Awake ()
 	{
-		CacheCompoenents();
+		CacheComponents();
 	}
 
-	void CacheCompoenents ()
+	void CacheComponents ()
 	{
 		// A GameObject tagged "Pools" must be in the scene, or this line throws.
 		pools = GameObject.FindGameObjectWithTag("Pools").GetComponent<Pools> () as Pools;
@@ -56,11 +56,11 @@ public class WeaponShootingPoint : MonoBehaviour {
 
 	void RepeatingFire (bool isEnabled)
 	{
-		bool temp = repeatingFire;
+		bool wasFiring = repeatingFire;
 		repeatingFire = isEnabled;
 		// It starts only on an off-to-on change, so repeated "true" events never start the same
 		// enumerator twice.
-		if (isEnabled && !temp){
+		if (isEnabled && !wasFiring){
 			StartCoroutine(RepeatingFiring);
 		}
 		else if (!isEnabled){

@@ -1,7 +1,7 @@
 namespace BulletMLLib
 {
     /// <summary>
-    /// Delegete float
+    /// Delegate float
     /// </summary>
     public delegate float FloatDelegate();
 }
