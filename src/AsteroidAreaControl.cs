@@ -14,7 +14,7 @@ public class AsteroidAreaControl : MonoBehaviour
 		if(PrefsManager.Difficulty > 0.3f)
 		{
 			// Random.Range(0, 11) gives 0 to 10, so 5 in 11 areas activate.
-			isActive = Random.Range(0, 11) > 5 ? true : false;
+			isActive = Random.Range(0, 11) > 5;
 		}
 		if(isActive)
 		{

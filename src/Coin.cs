@@ -24,7 +24,6 @@ public class Coin : MonoBehaviour
 			yield return null;
 		}
 		this.spawned = true;
-		yield break;
 	}
 
 	private void Update()

@@ -84,11 +84,8 @@ public class Controls : MonoBehaviour
 	
 	void Movement_Control()
 	{
-		UnityEngine.EventSystems.EventSystem
-		thiseventSystem = UnityEngine.EventSystems.EventSystem.current;
-
 		// Only the first touch, only while it moves, and not over UI.
-		if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && !thiseventSystem.IsPointerOverGameObject())
+		if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
 		{
 			Vector3 pointerLocation = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 		

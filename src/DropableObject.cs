@@ -51,12 +51,12 @@ public class DropableObject : MonoBehaviour
 			base.GetComponent<Animator>().SetTrigger("Open");
 			// Three fade pairs of 0.1 seconds each, 0.6 seconds in all, before the weapon is
 			// handed over and this object is destroyed.
-			yield return this.border.DOFade(0.5f, blinkTime).Play<Tweener>().WaitForCompletion();
-			yield return this.border.DOFade(1f, blinkTime).Play<Tweener>().WaitForCompletion();
-			yield return this.border.DOFade(0.5f, blinkTime).Play<Tweener>().WaitForCompletion();
-			yield return this.border.DOFade(1f, blinkTime).Play<Tweener>().WaitForCompletion();
-			yield return this.border.DOFade(0.5f, blinkTime).Play<Tweener>().WaitForCompletion();
-			yield return this.border.DOFade(1f, blinkTime).Play<Tweener>().WaitForCompletion();
+			yield return this.border.DOFade(0.5f, blinkTime).Play().WaitForCompletion();
+			yield return this.border.DOFade(1f, blinkTime).Play().WaitForCompletion();
+			yield return this.border.DOFade(0.5f, blinkTime).Play().WaitForCompletion();
+			yield return this.border.DOFade(1f, blinkTime).Play().WaitForCompletion();
+			yield return this.border.DOFade(0.5f, blinkTime).Play().WaitForCompletion();
+			yield return this.border.DOFade(1f, blinkTime).Play().WaitForCompletion();
 			wp.SpawnWeapon(this.objectToHold);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -65,7 +65,6 @@ public class DropableObject : MonoBehaviour
 			this.border.gameObject.SetActive(false);
 			this.DisableAllChildren();
 		}
-		yield break;
 	}
 
 	private void OnBecameInvisible()

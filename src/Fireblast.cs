@@ -31,7 +31,7 @@ public class Fireblast : MonoBehaviour
 			GameObject blast = this.pools.GetObjectFromPool("Fireblast - Ammo");
 			Quaternion qua = blast.transform.localRotation;
 			// 720 / 20 = 36 degrees per shot, so the 20 shots cover two full turns.
-			qua.eulerAngles = new Vector3(0f, 0f, (float)(720 / this.volleys * i));
+			qua.eulerAngles = new Vector3(0f, 0f, 720 / this.volleys * i);
 			blast.transform.position = base.transform.position;
 			blast.transform.localRotation = qua;
 			blast.SetActive(true);
@@ -39,7 +39,6 @@ public class Fireblast : MonoBehaviour
 			i++;
 		}
 		yield return null;
-		yield break;
 	}
 
 	public Pools pools;

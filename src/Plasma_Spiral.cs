@@ -31,7 +31,7 @@ public class Plasma_Spiral : MonoBehaviour
 			Quaternion qua = blast.transform.localRotation;
 			// 720 / 30 = 24 degrees per shot, so 30 shots cover two turns over about 30 × 0.03 =
 			// 0.9 seconds.
-			qua.eulerAngles = new Vector3(0f, 0f, (float)(720 / this.volleys * i));
+			qua.eulerAngles = new Vector3(0f, 0f, 720 / this.volleys * i);
 			blast.transform.position = base.transform.position;
 			blast.transform.localRotation = qua;
 			blast.SetActive(true);
@@ -39,7 +39,6 @@ public class Plasma_Spiral : MonoBehaviour
 			yield return new WaitForSeconds(0.03f);
 			i++;
 		}
-		yield break;
 	}
 
 	private IEnumerator ShootDown()
@@ -50,7 +49,7 @@ public class Plasma_Spiral : MonoBehaviour
 			GameObject blast = this.pools.GetObjectFromPool("Fireblast - Ammo");
 			Quaternion qua = blast.transform.localRotation;
 			// The angle is negated, which mirrors ShootUp and turns the spiral the other way.
-			qua.eulerAngles = new Vector3(0f, 0f, (float)(720 / this.volleys * i)) * -1f;
+			qua.eulerAngles = new Vector3(0f, 0f, 720 / this.volleys * i) * -1f;
 			blast.transform.position = base.transform.position;
 			blast.transform.localRotation = qua;
 			blast.SetActive(true);
@@ -58,7 +57,6 @@ public class Plasma_Spiral : MonoBehaviour
 			yield return new WaitForSeconds(0.03f);
 			i++;
 		}
-		yield break;
 	}
 
 	public Pools pools;

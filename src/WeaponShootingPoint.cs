@@ -33,10 +33,10 @@ public class WeaponShootingPoint : MonoBehaviour {
 	void CacheComponents ()
 	{
 		// A GameObject tagged "Pools" must be in the scene, or this line throws.
-		pools = GameObject.FindGameObjectWithTag("Pools").GetComponent<Pools> () as Pools;
-		particleSystem = GetComponentInChildren<ParticleSystem> () as ParticleSystem;
-		weapon = GetComponentInParent<Weapon> () as Weapon;
-		audioSource = GetComponentInChildren<AudioSource> () as AudioSource;
+		pools = GameObject.FindGameObjectWithTag("Pools").GetComponent<Pools> ();
+		particleSystem = GetComponentInChildren<ParticleSystem> ();
+		weapon = GetComponentInParent<Weapon> ();
+		audioSource = GetComponentInChildren<AudioSource> ();
 		// One enumerator is created here and reused, so restarting resumes it at its last yield
 		// instead of rerunning the first-shot delay.
 		RepeatingFiring = Fire ();
