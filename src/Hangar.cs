@@ -168,7 +168,7 @@ public class Hangar : MonoBehaviour
 		}
 		
 		// The space scene loads only once the ship reaches x 35.5.
-		AsyncOperation async = Application.LoadLevelAsync("Scene - Space");
+		AsyncOperation async = Application.LoadLevelAsync(k.Scenes.SCENE___SPACE);
 		yield return async;
 		Debug.Log("Loading complete");
 	}

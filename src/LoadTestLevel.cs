@@ -5,6 +5,6 @@ using UnityEngine;
 	public void CommenceLaunch()
 	{
 		// Loads the space scene at once, without the hangar launch sequence.
-		Application.LoadLevel("Scene - Space"); 
+		Application.LoadLevel(k.Scenes.SCENE___SPACE); 
 	}
 }
