@@ -5,5 +5,5 @@ public interface IDamageable
 	/// <summary>
 	/// Takes a float amount; no range or sign is enforced here.
 	/// </summary>
-	void ReceiveDamage( float ammount );
+	void ReceiveDamage( float amount );
 }
