@@ -118,20 +118,16 @@ public class AdMobShowInterstitial : MonoBehaviour
             if (AdMobStatic.InterstitialShowFrequences[InterstitialNumber] == AdMobStatic.Interstitials[InterstitialNumber].Repeat)
             {
                 showInterstitialOutsideOfTime = true;
-                AdMobStatic.InterstitialShowFrequences[InterstitialNumber]--;
-                if (AdMobStatic.InterstitialShowFrequences[InterstitialNumber] <= 0)
-                {
-                    AdMobStatic.InterstitialShowFrequences[InterstitialNumber] = AdMobStatic.Interstitials[InterstitialNumber].Repeat;
-                }
             }
             else
             {
                 showInterstitialOutsideOfTime = false;
-                AdMobStatic.InterstitialShowFrequences[InterstitialNumber]--;
-                if (AdMobStatic.InterstitialShowFrequences[InterstitialNumber] <= 0)
-                {
-                    AdMobStatic.InterstitialShowFrequences[InterstitialNumber] = AdMobStatic.Interstitials[InterstitialNumber].Repeat;
-                }
+            }
+            // The counter counts down each call and wraps back to Repeat, shown or not.
+            AdMobStatic.InterstitialShowFrequences[InterstitialNumber]--;
+            if (AdMobStatic.InterstitialShowFrequences[InterstitialNumber] <= 0)
+            {
+                AdMobStatic.InterstitialShowFrequences[InterstitialNumber] = AdMobStatic.Interstitials[InterstitialNumber].Repeat;
             }
         }
         return showInterstitialOutsideOfTime;
